@@ -94,7 +94,7 @@ namespace IxreTro
         private bool stealFromSmallBlind = false;
         private string stealerName = "";
         private Boolean autoImport = false;
-        private HandDetailSection theHandDetailSection = null;
+        private HandDetailSection theHandDetailSection;
         private List<HandLine> theHandLines = new List<HandLine>();
         private bool version2Parsing = false;
 

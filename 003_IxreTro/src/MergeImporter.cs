@@ -119,7 +119,7 @@ namespace IxreTro
 
                     //If this is the header for the hand we need
 
-                    FileHeader = CommonFunctions.GetBetween(Hand, "<description ", "/>");
+                    FileHeader = CommonFunctions.GetBetween(Hand, "<description ", "/>", false);
 
                     if (FileHeader != "")
                     {
@@ -140,7 +140,7 @@ namespace IxreTro
                 {
 
                     //Otherwise it is attached to the end of this hand.
-                    FileHeader = CommonFunctions.GetBetween(Hand, "<description ", "/>");
+                    FileHeader = CommonFunctions.GetBetween(Hand, "<description ", "/>", false);
 
                     if (FileHeader != "")
                     {
@@ -1410,15 +1410,15 @@ namespace IxreTro
             // ever grows. Example: 15000 chips / 1500 = 10 players. For speed 3 the divisor
             // becomes 1000, but the test still uses 1500. More than 20 players means 3 tables; 11
             // to 20 means 2 tables.
-            if (Convert.ToInt32(TotalStackSize / 1500) > HD.TourneySize)
+            if (System.Convert.ToInt32(TotalStackSize / 1500) > HD.TourneySize)
             {
                 if (HD.TourneySpeed == 3)
                 {
-                    HD.TourneySize = Convert.ToInt32(TotalStackSize / 1000);
+                    HD.TourneySize = System.Convert.ToInt32(TotalStackSize / 1000);
                 }
                 else
                 {
-                    HD.TourneySize = Convert.ToInt32(TotalStackSize / 1500);
+                    HD.TourneySize = System.Convert.ToInt32(TotalStackSize / 1500);
                 }
                 if (HD.TourneySize > 20)
                 {
@@ -1639,7 +1639,7 @@ namespace IxreTro
                 // The total buy-in is the text between the first "$" and the next space. If it
                 // cannot be parsed, it stays 0 and all three values are returned as 0, so the
                 // caller falls back to the name-based lookup.
-                TotalBuyin = Decimal.Parse(CommonFunctions.GetBetween(TableName, "$", " "));
+                TotalBuyin = Decimal.Parse(CommonFunctions.GetBetween(TableName, "$", " ", false));
             }
             catch { }
 

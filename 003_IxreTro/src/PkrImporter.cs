@@ -117,9 +117,9 @@ namespace IxreTro
 					// With no size known, the field size is estimated from total chips seated at
 					// 4000 per player; example: 40000 in stacks gives 10 players and stays one
 					// table, 44000 gives 11 and two tables.
-					if (Convert.ToInt32(TotalStackSize / 4000) > HD.TourneySize)
+					if (System.Convert.ToInt32(TotalStackSize / 4000) > HD.TourneySize)
 					{
-						HD.TourneySize = Convert.ToInt32(TotalStackSize / 4000);
+						HD.TourneySize = System.Convert.ToInt32(TotalStackSize / 4000);
 
 						if (HD.TourneySize > 20)
 							HD.TourneyTables = 3;

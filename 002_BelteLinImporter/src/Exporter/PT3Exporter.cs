@@ -51,7 +51,8 @@ namespace BelteLin.Importer.Exporter
                     // Contains removes sites that appear in both tables, keeping first-seen order.
                     if (!sites.Contains(pt3Site)) sites.Add(pt3Site);
                 }
-                // The first reader is not closed before this command runs on the same connection.
+                // The first reader is closed before the next command runs on the same connection.
+                reader.Close();
                 comm = new NpgsqlCommand("SELECT distinct id_site FROM tourney_holdem_hand_summary", conn);
                 reader = comm.ExecuteReader();
                 while (reader.Read())

@@ -29,8 +29,8 @@ namespace BelteLin.Importer.Exporter
         {
             switch (program)
             {
-                case ExportApplication.PokerTracker3: return new PT3Exporter(config_path, database_name);
-                // Any value other than PokerTracker3 throws UnknownProgramException instead of
+                case ExportApplication.PT3: return new PT3Exporter(config_path, database_name);
+                // Any value other than PT3 throws UnknownProgramException instead of
                 // returning null.
                 default: throw new UnknownProgramException();
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Collections;
 using BelteLin.Importer.Model;
+using IxreTro;
 
 namespace BelteLin.Importer.Exporter.PT3
 {
@@ -15,8 +16,8 @@ namespace BelteLin.Importer.Exporter.PT3
         private string _configPath;
         private string _moveProcessedFilesDirectory;
         private Dictionary<ConfigSection, Dictionary<string, string>> CONFIG_DATA = new Dictionary<ConfigSection, Dictionary<string, string>>();
-        private Dictionary<BelteLin.Importer.Exporter.PT3.PT3Site, ArrayList> SEATING_PREFS = new Dictionary<PT3Site, ArrayList>();
-        private Dictionary<BelteLin.Importer.Exporter.PT3.PT3Site, GeneralPreferences> GENERAL_PREFS = new Dictionary<PT3Site, GeneralPreferences>();
+        private Dictionary<PT3Site, ArrayList> SEATING_PREFS = new Dictionary<PT3Site, ArrayList>();
+        private Dictionary<PT3Site, GeneralPreferences> GENERAL_PREFS = new Dictionary<PT3Site, GeneralPreferences>();
         
         public Config(string configPath)
         {
