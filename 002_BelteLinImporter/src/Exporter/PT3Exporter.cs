@@ -227,17 +227,8 @@ namespace BelteLin.Importer.Exporter
                     long retval = reader.GetBytes(0, 0, byteArray, 0, byteArray.Length);
 
                     Encoding unicode = Encoding.UTF8;
-                    // Holds one char per byte; for multi-byte UTF-8 the decoder writes fewer chars
-                    // and the rest stay '\0' in the string.
-                    char[] asciiChars = new Char[retval];
-                    unicode.GetChars(byteArray, 0, (int)retval, asciiChars, 0);
-                    // Patches chars using byte positions, so after any earlier multi-byte sequence
-                    // the byte index and char index no longer line up.
-                    for (int i = 0; i < retval; i++)
-                    {
-                        if (128 == byteArray[i]) asciiChars[i] = '\u20AC'; // Euro sign.
-                        if (163 == byteArray[i]) asciiChars[i] = '\u00A3'; // pound sign.
-                    }
+                    // convert_to gives valid UTF-8, so euro and pound signs decode as whole chars.
+                    char[] asciiChars = unicode.GetChars(byteArray, 0, (int)retval);
                     historyObject.data = new string(asciiChars);
                     historyObject.handNumber = handnum;
                     hands.Add(historyObject);
