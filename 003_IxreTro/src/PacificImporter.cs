@@ -78,12 +78,12 @@ namespace IxreTro
             Writer.WriteEndElement();
         }
 
-        protected static decimal Amount(string Text)
+        private static decimal Amount(string Text)
         {
             return decimal.Parse(Text.Replace(",", "").Trim(' ', '(', ')', '[', ']', '$', '€', '£'), CultureInfo.InvariantCulture);
         }
 
-        protected static CurrencyType GetCurrency(string Text)
+        private static CurrencyType GetCurrency(string Text)
         {
             return Text.Contains("€") ? CurrencyType.Currency_Euro : Text.Contains("£") ? CurrencyType.Currency_GBP : CurrencyType.Currency_USD;
         }
@@ -91,7 +91,7 @@ namespace IxreTro
         /// <summary>
         /// "[ 8d, 7d ]" and "[8d 7d]" both give "8d7d"; the last bracket pair on the line is read.
         /// </summary>
-        protected static string Cards(string Line)
+        private static string Cards(string Line)
         {
             return CommonFunctions.GetBetween(Line, "[", "]", true).Replace(",", "").Replace(" ", "").Replace("10", "T");
         }
