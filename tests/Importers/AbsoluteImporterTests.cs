@@ -7,7 +7,7 @@ namespace Tests.Importers
     [TestFixture]
     public class AbsoluteImporterTests
     {
-        const string Hand = @"Stage #1000001: Holdem  No Limit $0.50 - 2009-07-11 21:21:10 (ET)
+        internal const string Hand = @"Stage #1000001: Holdem  No Limit $0.50 - 2009-07-11 21:21:10 (ET)
 Table: AURORA (Real Money) Seat #3 is the dealer
 Seat 1 - ANNA ($50 in chips)
 Seat 3 - BOB ($48.75 in chips)

@@ -7,7 +7,7 @@ namespace Tests.Importers
     [TestFixture]
     public class CryptoImporterTests
     {
-        const string Hand = @"Game #2000003: Tournament #555, $10+$1 Hold'em NL - Level I (10/20) - 2009/02/03 - 18:21:38 (UK)
+        internal const string Hand = @"Game #2000003: Tournament #555, $10+$1 Hold'em NL - Level I (10/20) - 2009/02/03 - 18:21:38 (UK)
 Table ""Tenby 3"" - Seat 3 is the button
 Seat 1: anna (1500 in chips)
 Seat 3: bob (1480 in chips)

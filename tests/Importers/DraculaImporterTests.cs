@@ -7,7 +7,7 @@ namespace Tests.Importers
     [TestFixture]
     public class DraculaImporterTests
     {
-        const string Hand = @"DraculaHoldem Game #3000004: Table Transylvania - $0.25/$0.50 - No Limit Hold'em - 21:27:24 - 2009/01/20
+        internal const string Hand = @"DraculaHoldem Game #3000004: Table Transylvania - $0.25/$0.50 - No Limit Hold'em - 21:27:24 - 2009/01/20
 Seat 1: anna ($50)
 Seat 3: bob ($48.75)
 Seat 5: carl ($5)
