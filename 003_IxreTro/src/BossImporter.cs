@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Xml;
 
 namespace IxreTro
@@ -9,7 +8,7 @@ namespace IxreTro
     /// holding PLAYER seats, ACTION elements in order (VALUE is what the action puts in, CARD LINK the cards)
     /// and a SHOWDOWN of RESULT elements with each player's WIN.
     /// </summary>
-    public class BossImporter : BaseImporter
+    public class BossImporter : StreetTallyImporter
     {
         public static string SiteName
         {
@@ -84,16 +83,7 @@ namespace IxreTro
                 string Player = Node.GetAttribute("PLAYER"), Kind = Node.GetAttribute("KIND"), Action = Node.GetAttribute("TYPE");
                 decimal Value = Amount(Node.GetAttribute("VALUE"));
                 if (Node.Name == "PLAYER")
-                {
-                    PlayerSeat Seat = new PlayerSeat();
-                    Seat.PlayerName = Node.GetAttribute("NAME");
-                    Seat.SeatNumber = int.Parse(Node.GetAttribute("SEAT"));
-                    Seat.StackSize = Amount(Node.GetAttribute("AMOUNT"));
-                    playersAtSeats[Seat.SeatNumber] = Seat;
-                    playerStackSizes[Seat.PlayerName] = Seat.StackSize;
-                    playerPutInThisStreet[Seat.PlayerName] = 0;
-                    playerPutInThisHand[Seat.PlayerName] = 0;
-                }
+                    AddSeat(int.Parse(Node.GetAttribute("SEAT")), Node.GetAttribute("NAME"), Amount(Node.GetAttribute("AMOUNT")));
                 else if (Node.Name == "SHOWDOWN")
                 {
                     ReturnUncalled();
@@ -106,9 +96,7 @@ namespace IxreTro
                     }
                 }
                 else if (Action == "HAND_BLINDS")
-                {
                     Put(Player, Kind == "HAND_SBLIND" ? "PostedSB" : "PostedBB", Value);
-                }
                 else if (Action == "HAND_ANTE")
                 {
                     Put(Player, "PostedAnte", Value);
@@ -133,71 +121,9 @@ namespace IxreTro
                 else if (Action == "ACTION_RAISE")
                     Put(Player, "Raises", Value);
                 else if (Action == "ACTION_ALLIN")
-                {
-                    decimal Max = 0;
-                    foreach (decimal In in playerPutInThisStreet.Values)
-                        if (In > Max) Max = In;
-                    Put(Player, playerPutInThisStreet[Player] + Value <= Max ? "Calls" : Max == 0 ? "Bets" : "Raises", Value);
-                }
+                    AllIn(Player, Value);
             }
             return null;
-        }
-
-        private void Add(string Player, string Action, decimal Amount, string Cards)
-        {
-            DetailLine Detail = new DetailLine();
-            Detail.PlayerName = Player;
-            Detail.Action = Action;
-            Detail.Amount = Amount;
-            Detail.Cards = Cards;
-            details.Add(Detail);
-        }
-
-        /// <summary>
-        /// Adds a line for money put in; it counts toward the hand, and toward the street unless it
-        /// is an ante.
-        /// </summary>
-        private void Put(string Player, string Action, decimal Amount)
-        {
-            Add(Player, Action, Amount, null);
-            if (Action != "PostedAnte")
-                playerPutInThisStreet[Player] += Amount;
-            playerPutInThisHand[Player] += Amount;
-        }
-
-        /// <summary>
-        /// Gives the top bettor of the street back what nobody matched: a $4 bet that all fold to
-        /// returns $4, a $10 bet called all-in for $6 returns $4.
-        /// </summary>
-        private void ReturnUncalled()
-        {
-            string Top = null;
-            decimal Max = 0, Next = 0;
-            foreach (KeyValuePair<string, decimal> In in playerPutInThisStreet)
-            {
-                if (In.Value > Max)
-                {
-                    Next = Max;
-                    Max = In.Value;
-                    Top = In.Key;
-                }
-                else if (In.Value > Next)
-                    Next = In.Value;
-            }
-            if (Max > Next)
-            {
-                Add(Top, "Returned", Max - Next, null);
-                playerPutInThisStreet[Top] = Next;
-                playerPutInThisHand[Top] -= Max - Next;
-            }
-        }
-
-        private void NewStreet(string Action, string Cards)
-        {
-            ReturnUncalled();
-            foreach (string Player in new List<string>(playerPutInThisStreet.Keys))
-                playerPutInThisStreet[Player] = 0;
-            Add(null, Action, 0, Cards);
         }
 
         /// <summary>
@@ -209,11 +135,6 @@ namespace IxreTro
             foreach (XmlElement Card in Node.SelectNodes("CARD"))
                 Text += Card.GetAttribute("LINK");
             return Text.Replace("10", "T");
-        }
-
-        private static decimal Amount(string Text)
-        {
-            return Text == "" ? 0 : decimal.Parse(Text, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 }

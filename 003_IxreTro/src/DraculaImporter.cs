@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
 namespace IxreTro
@@ -8,7 +7,7 @@ namespace IxreTro
     /// Reads Dracula text hands: a "DraculaHoldem Game #" header, "Seat n: name ($x)" seats, "name action $x"
     /// lines, "*** FLOP ***" style streets, "name wins the pot ($x)" and a "*** SUMMARY ***" section.
     /// </summary>
-    public class DraculaImporter : BaseImporter
+    public class DraculaImporter : StreetTallyImporter
     {
         public static string SiteName
         {
@@ -76,23 +75,18 @@ namespace IxreTro
                 else if (Line.StartsWith("Seat ") && !InSummary)
                 {
                     // "Seat 1: anna ($50)"
-                    PlayerSeat Seat = new PlayerSeat();
-                    Seat.SeatNumber = int.Parse(CommonFunctions.GetBetween(Line, "Seat ", ":", false));
-                    Seat.PlayerName = Line.Substring(Line.IndexOf(": ") + 2, Line.LastIndexOf(" (") - Line.IndexOf(": ") - 2);
-                    Seat.StackSize = Amount(CommonFunctions.GetBetween(Line, "(", ")", true));
-                    playersAtSeats[Seat.SeatNumber] = Seat;
-                    playerStackSizes[Seat.PlayerName] = Seat.StackSize;
-                    playerPutInThisStreet[Seat.PlayerName] = 0;
-                    playerPutInThisHand[Seat.PlayerName] = 0;
+                    int Start = Line.IndexOf(": ") + 2;
+                    AddSeat(int.Parse(CommonFunctions.GetBetween(Line, "Seat ", ":", false)), Line.Substring(Start, Line.LastIndexOf(" (") - Start),
+                        Amount(CommonFunctions.GetBetween(Line, "(", ")", true)));
                 }
                 else if (Line.StartsWith("Dealt to "))
                     Add(Who(Line.Substring(9), " ["), "HeroCards", 0, Cards(Line));
                 else if (Line.StartsWith("*** FLOP ***"))
-                    NewStreet("DealingFlop", Line);
+                    NewStreet("DealingFlop", Cards(Line.Substring(Line.LastIndexOf('['))));
                 else if (Line.StartsWith("*** TURN ***"))
-                    NewStreet("DealingTurn", Line);
+                    NewStreet("DealingTurn", Cards(Line.Substring(Line.LastIndexOf('['))));
                 else if (Line.StartsWith("*** RIVER ***"))
-                    NewStreet("DealingRiver", Line);
+                    NewStreet("DealingRiver", Cards(Line.Substring(Line.LastIndexOf('['))));
                 else if (Line.StartsWith("*** SUMMARY ***"))
                     InSummary = true;
                 else if (InSummary && Line.StartsWith("Total pot"))
@@ -141,91 +135,6 @@ namespace IxreTro
 
             HD.TableName = CommonFunctions.FixTableName(HD.TableName);
             return null;
-        }
-
-        /// <summary>
-        /// Returns the seated player whose name, followed by Separator, begins Line; the longest such
-        /// name wins, so names holding spaces or dashes are found.
-        /// </summary>
-        private string Who(string Line, string Separator)
-        {
-            string Found = null;
-            foreach (string Player in playerStackSizes.Keys)
-                if (Line.StartsWith(Player + Separator) && (Found == null || Player.Length > Found.Length))
-                    Found = Player;
-            return Found;
-        }
-
-        private void Add(string Player, string Action, decimal Amount, string Cards)
-        {
-            DetailLine Detail = new DetailLine();
-            Detail.PlayerName = Player;
-            Detail.Action = Action;
-            Detail.Amount = Amount;
-            Detail.Cards = Cards;
-            details.Add(Detail);
-        }
-
-        /// <summary>
-        /// Adds a line for money put in; it counts toward the hand, and toward the street unless it
-        /// is an ante.
-        /// </summary>
-        private void Put(string Player, string Action, decimal Amount)
-        {
-            Add(Player, Action, Amount, null);
-            if (Action != "PostedAnte")
-                playerPutInThisStreet[Player] += Amount;
-            playerPutInThisHand[Player] += Amount;
-        }
-
-        /// <summary>
-        /// Gives the top bettor of the street back what nobody matched: a $4 bet that all fold to
-        /// returns $4, a $10 bet called all-in for $6 returns $4.
-        /// </summary>
-        private void ReturnUncalled()
-        {
-            string Top = null;
-            decimal Max = 0, Next = 0;
-            foreach (KeyValuePair<string, decimal> In in playerPutInThisStreet)
-            {
-                if (In.Value > Max)
-                {
-                    Next = Max;
-                    Max = In.Value;
-                    Top = In.Key;
-                }
-                else if (In.Value > Next)
-                    Next = In.Value;
-            }
-            if (Max > Next)
-            {
-                Add(Top, "Returned", Max - Next, null);
-                playerPutInThisStreet[Top] = Next;
-                playerPutInThisHand[Top] -= Max - Next;
-            }
-        }
-
-        private void NewStreet(string Action, string Line)
-        {
-            ReturnUncalled();
-            foreach (string Player in new List<string>(playerPutInThisStreet.Keys))
-                playerPutInThisStreet[Player] = 0;
-            // The new card(s) are in the last brackets: "*** TURN *** [9h 4c 2d] [Js]".
-            Add(null, Action, 0, Cards(Line.Substring(Line.LastIndexOf('['))));
-        }
-
-        /// <summary>
-        /// "[Ah 10d]" gives "AhTd".
-        /// </summary>
-        private static string Cards(string Text)
-        {
-            Text = CommonFunctions.GetBetween(Text, "[", "]", false);
-            return Text.Replace(" ", "").Replace("10", "T");
-        }
-
-        private static decimal Amount(string Text)
-        {
-            return CommonFunctions.ParseCurrency(Text.Trim(' ', '(', ')'), true);
         }
     }
 }
