@@ -705,6 +705,14 @@ namespace IxreTro
         }
 
         /// <summary>
+        /// The code of a starting hand such as "AKs" (see GetHoleCardStringFromInt), or 0 if there is none
+        /// </summary>
+        public static int GetHoleCardValueInt(string HoleCardString)
+        {
+            return Array.IndexOf(HoleCardStrings, HoleCardString) + 1;
+        }
+
+        /// <summary>
         /// Builds 13 pairs, then 78 suited and 78 offsuit hands with the higher rank first: 169 in
         /// all, so index 0 is AA and index 168 is 32o.
         /// </summary>

@@ -521,7 +521,7 @@ namespace IxreTro
             var r = new Random();
 	        int[] deck = new int[52];
 
-	        ulong bitField = 0x8000000000000000;
+	        ulong bitField = 1UL << 51;
 	        for (int i = 0; i < 52; i++)
 	        {
 		        // A 1 marks a card that is already on the board or dead, so it is kept out of the
@@ -533,7 +533,8 @@ namespace IxreTro
 		        bitField >>= 1;
 	        }
 
-            return GetNext(deck, numberOfCards, r, sample);
+            foreach (ulong cards in GetNext(deck, numberOfCards - BitCount(shared), r, sample))
+                yield return cards | shared;
         }
 
         /// <summary>
