@@ -159,9 +159,8 @@ namespace IxreTro
             foreach (ulong h in Combinations(Split(hole), 2))
                 foreach (ulong b in boards)
                 {
-                    ulong cards = h | b;
-                    uint ranks = (uint)((cards | (cards >> DIAMOND_OFFSET) | (cards >> HEART_OFFSET) | (cards >> SPADE_OFFSET)) & 0x1FFF);
-                    if (nBitsTable[ranks] == 5 && straightTable[ranks] != 0)
+                    uint type = HandType(Evaluate(h | b, 5));
+                    if (type == (uint)Calculator.HandTypes.Straight || type == (uint)Calculator.HandTypes.StraightFlush)
                         return true;
                 }
             return false;
@@ -171,7 +170,7 @@ namespace IxreTro
         /// The bit index of the next card (rank then suit, e.g. "Th") from pos on, or -1 when
         /// there is none. Other characters are skipped.
         /// </summary>
-        public static int NextCard(string cards, ref int pos)
+        private static int NextCard(string cards, ref int pos)
         {
             for (; pos < cards.Length - 1; pos++)
             {
@@ -191,7 +190,7 @@ namespace IxreTro
         /// sample 0, or when there are no more than sample combinations, every combination comes
         /// once; otherwise sample random draws.
         /// </summary>
-        public static IEnumerable<ulong> GetNext(int[] deck, int numberOfCards, Random r, int sample)
+        private static IEnumerable<ulong> GetNext(int[] deck, int numberOfCards, Random r, int sample)
         {
             List<ulong> free = new List<ulong>();
             for (int i = 0; i < deck.Length; i++)

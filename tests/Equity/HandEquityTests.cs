@@ -74,5 +74,14 @@ namespace Tests.Equity
                 last = value;
             }
         }
+
+        [Test]
+        public void WinOddsAgainstRandomHandsInHoldemAndOmaha()
+        {
+            string board = "Ks Qs Js Ts 5d";
+            Assert.AreEqual(1.0, Calculator.WinOdds("As 2c", board, 0, 1));
+            // In Omaha the lone ace of spades makes no royal flush, only ace high.
+            Assert.Less(Calculator.WinOdds("As 2c 3d 4h", board, 0, 1), 0.5);
+        }
     }
 }
