@@ -112,10 +112,11 @@ namespace IxreTro
         return "Parsing Error";
       if (playersAtSeats.Count < 2)
         return "";
-      if (HD.IsTourney && HD.TourneyTables == 0)
+      if (HD.IsTourney)
+      {
         HD.TourneyTables = 1;
-      if (HD.IsTourney && HD.TourneySpeed == 0)
         HD.TourneySpeed = 2;
+      }
       return null;
     }
 
