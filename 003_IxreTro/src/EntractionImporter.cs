@@ -80,14 +80,14 @@ namespace IxreTro
                 else if (Line.StartsWith("Dealt to "))
                 {
                     hero = CommonFunctions.GetBetween(Line, "Dealt to ", ": [", false);
-                    AddLine(hero, "HeroCards", 0, CommonFunctions.GetBetween(Line, "[", "]", false).Replace(" ", ""));
+                    Add(hero, "HeroCards", 0, Cards(Line));
                 }
                 else if (Line.StartsWith("Flop: ["))
-                    Deal("DealingFlop", CommonFunctions.GetBetween(Line, "[", "]", false));
+                    NewStreet("DealingFlop", Cards(Line));
                 else if (Line.StartsWith("Turn: ["))
-                    Deal("DealingTurn", CommonFunctions.GetBetween(Line, "[", "]", false));
+                    NewStreet("DealingTurn", Cards(Line));
                 else if (Line.StartsWith("River: ["))
-                    Deal("DealingRiver", CommonFunctions.GetBetween(Line, "[", "]", false));
+                    NewStreet("DealingRiver", Cards(Line));
                 else if (Line.StartsWith("Rake: "))
                     HD.RakeAmount = Num(Regex.Match(Line, @"[\d.,]+").Value);
                 else

@@ -122,16 +122,16 @@ namespace IxreTro
                     // Hole cards known at a seat: the first such player is the database owner, the hero.
                     if (m.Groups[3].Success)
                     {
-                        AddLine(Name, hero == null ? "HeroCards" : "Shows", 0, m.Groups[3].Value.Replace(", ", ""));
+                        Add(Name, hero == null ? "HeroCards" : "Shows", 0, m.Groups[3].Value.Replace(", ", ""));
                         hero = hero ?? Name;
                     }
                 }
                 else if (Line.StartsWith("FLOP [ "))
-                    Deal("DealingFlop", Board(Line, 0, 3));
+                    NewStreet("DealingFlop", Board(Line, 0, 3));
                 else if (Line.StartsWith("TURN [ "))
-                    Deal("DealingTurn", Board(Line, 3, 1));
+                    NewStreet("DealingTurn", Board(Line, 3, 1));
                 else if (Line.StartsWith("RIVER [ "))
-                    Deal("DealingRiver", Board(Line, 4, 1));
+                    NewStreet("DealingRiver", Board(Line, 4, 1));
                 else if (Line.Contains(" shows [ "))
                     ParseLine(Line);
                 else
@@ -180,13 +180,13 @@ namespace IxreTro
                 else if ((m = SeatRegex.Match(Line)).Success)
                     AddSeat(int.Parse(m.Groups[1].Value), m.Groups[2].Value, Num(m.Groups[3].Value));
                 else if (Line.StartsWith("Dealing to "))
-                    AddLine(CommonFunctions.GetBetween(Line, "Dealing to ", ": [", false), "HeroCards", 0, CommonFunctions.GetBetween(Line, "[", "]", false).Replace(", ", ""));
+                    Add(CommonFunctions.GetBetween(Line, "Dealing to ", ": [", false), "HeroCards", 0, Cards(Line).Replace(",", ""));
                 else if (Line.StartsWith("--- Dealing flop ["))
-                    Deal("DealingFlop", CommonFunctions.GetBetween(Line, "[", "]", false));
+                    NewStreet("DealingFlop", Cards(Line).Replace(",", ""));
                 else if (Line.StartsWith("--- Dealing turn ["))
-                    Deal("DealingTurn", CommonFunctions.GetBetween(Line, "[", "]", false));
+                    NewStreet("DealingTurn", Cards(Line).Replace(",", ""));
                 else if (Line.StartsWith("--- Dealing river ["))
-                    Deal("DealingRiver", CommonFunctions.GetBetween(Line, "[", "]", false));
+                    NewStreet("DealingRiver", Cards(Line).Replace(",", ""));
                 else if (Line.StartsWith("Pot: ") && Line.Contains("Rake "))
                     HD.RakeAmount = Num(Regex.Match(Line, @"Rake \D*([\d.,]+)").Groups[1].Value);
                 else

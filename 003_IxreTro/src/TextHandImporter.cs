@@ -7,24 +7,21 @@ using System.Text.RegularExpressions;
 namespace IxreTro
 {
     /// <summary>
-    /// Steps shared by the importers that read a hand line by line (OnGame, Entraction): seats,
-    /// posts and actions with the money put in per street and hand, uncalled bets handed back,
-    /// wins and tourney finishes.
+    /// What the OnGame and Entraction importers share beyond the street tally: posts, actions, shown
+    /// hands and wins read from "name verb amount" lines, and the end of the hand.
     /// </summary>
-    public abstract class TextHandImporter : BaseImporter
+    public abstract class TextHandImporter : StreetTallyImporter
     {
         private static readonly Regex PostRegex = new Regex(@"^(.+?) posts (small blind|big blind|dead blind|ante)\D*([\d.,]+)");
         private static readonly Regex ActionRegex = new Regex(@"^(.+?) (folds|checks|calls|bets|raises)(?: \D*([\d.,]+))?(?:\D*? to \D*([\d.,]+))?");
-        private static readonly Regex ShowRegex = new Regex(@"^(.+?) shows \[(.+?)\]");
+        private static readonly Regex ShowRegex = new Regex(@"^(.+?) shows \[");
         protected static readonly Regex SeatRegex = new Regex(@"^Seat (\d+): (.+) \(\D*([\d.,]+)\D*\)$");
         private static readonly Regex WinRegex = new Regex(@"^(.+?)(?: did not show and)? (?:wins|won|collected) \D*([\d.,]+)");
 
         protected Dictionary<string, decimal> wins = new Dictionary<string, decimal>();
         protected string hero;
-        protected int maxSeat, heroPlace;
+        protected int heroPlace;
         protected decimal heroPrize, scale = 1;
-        private string refunded;
-        private decimal refund;
         private bool sbPosted, bbPosted;
 
         protected TextHandImporter(string Hand)
@@ -51,70 +48,6 @@ namespace IxreTro
             HD.BigBlindAmount = GameType == PokerGameType.LIMHoldem ? High / 2 : High;
         }
 
-        protected void AddSeat(int SeatNumber, string Name, decimal Stack)
-        {
-            PlayerSeat Seat = new PlayerSeat();
-            Seat.SeatNumber = SeatNumber;
-            Seat.PlayerName = Name;
-            Seat.StackSize = Stack;
-            playersAtSeats[SeatNumber] = Seat;
-            playerStackSizes[Name] = Stack;
-            playerPutInThisStreet[Name] = 0;
-            playerPutInThisHand[Name] = 0;
-            maxSeat = Math.Max(maxSeat, SeatNumber);
-        }
-
-        protected void AddLine(string Name, string Action, decimal Amount, string Cards)
-        {
-            DetailLine Line = new DetailLine();
-            Line.PlayerName = Name;
-            Line.Action = Action;
-            Line.Amount = Amount;
-            Line.Cards = Cards;
-            details.Add(Line);
-        }
-
-        /// <summary>
-        /// Money going in: a live amount counts toward the street, dead money and antes only toward the hand.
-        /// </summary>
-        private void Put(string Name, string Action, decimal Amount, bool Live)
-        {
-            AddLine(Name, Action, Amount, null);
-            if (Live) playerPutInThisStreet[Name] += Amount;
-            playerPutInThisHand[Name] += Amount;
-        }
-
-        /// <summary>
-        /// Hands back the uncalled part of the street, zeroes the street totals and records the new board.
-        /// </summary>
-        protected void Deal(string Action, string Cards)
-        {
-            ReturnUncalled();
-            foreach (string Name in playerPutInThisStreet.Keys.ToList())
-                playerPutInThisStreet[Name] = 0;
-            AddLine(null, Action, 0, Cards.Replace(",", "").Replace(" ", ""));
-        }
-
-        /// <summary>
-        /// What the top bettor of a street put in above the next highest (folded players count) is returned.
-        /// </summary>
-        private void ReturnUncalled()
-        {
-            string Top = null;
-            decimal First = 0, Second = 0;
-            foreach (KeyValuePair<string, decimal> Put in playerPutInThisStreet)
-            {
-                if (Put.Value > First) { Second = First; First = Put.Value; Top = Put.Key; }
-                else if (Put.Value > Second) Second = Put.Value;
-            }
-            if (First <= Second) return;
-            refunded = Top;
-            refund = First - Second;
-            AddLine(Top, "Returned", refund, null);
-            playerPutInThisStreet[Top] -= refund;
-            playerPutInThisHand[Top] -= refund;
-        }
-
         /// <summary>
         /// Reads one post, action, shown hand or win of a seated player; false for any other line.
         /// A raise "to" an amount puts in that amount less what the player has in this street.
@@ -128,21 +61,25 @@ namespace IxreTro
                 decimal Amount = Num(m.Groups[3].Value);
                 if (Kind == "ante")
                 {
-                    Put(Name, "PostedAnte", Amount, false);
+                    Put(Name, "PostedAnte", Amount);
                     HD.Ante = Math.Max(HD.Ante, Amount);
                 }
                 else if (Kind == "big blind" || (Kind == "small blind" && Amount == HD.BigBlindAmount))
                 {
-                    Put(Name, bbPosted ? "PostedBlind" : "PostedBB", Amount, true);
+                    Put(Name, bbPosted ? "PostedBlind" : "PostedBB", Amount);
                     bbPosted = true;
                 }
                 else if (Kind == "small blind" && !sbPosted)
                 {
-                    Put(Name, "PostedSB", Amount, true);
+                    Put(Name, "PostedSB", Amount);
                     sbPosted = true;
                 }
                 else
-                    Put(Name, "PostedDead", Amount, false);
+                {
+                    // Dead money counts toward the hand only.
+                    Add(Name, "PostedDead", Amount, null);
+                    playerPutInThisHand[Name] += Amount;
+                }
                 return true;
             }
             m = ActionRegex.Match(Line);
@@ -150,18 +87,18 @@ namespace IxreTro
             {
                 string Name = m.Groups[1].Value, Verb = m.Groups[2].Value;
                 if (Verb == "folds")
-                    AddLine(Name, "Folds", 0, null);
+                    Add(Name, "Folds", 0, null);
                 else if (Verb == "checks")
-                    AddLine(Name, "Checks", 0, null);
+                    Add(Name, "Checks", 0, null);
                 else
                     Put(Name, Verb == "calls" ? "Calls" : Verb == "bets" ? "Bets" : "Raises",
-                        m.Groups[4].Success ? Num(m.Groups[4].Value) - playerPutInThisStreet[Name] : Num(m.Groups[3].Value), true);
+                        m.Groups[4].Success ? Num(m.Groups[4].Value) - playerPutInThisStreet[Name] : Num(m.Groups[3].Value));
                 return true;
             }
             m = ShowRegex.Match(Line);
             if (m.Success && playerPutInThisHand.ContainsKey(m.Groups[1].Value))
             {
-                AddLine(m.Groups[1].Value, "Shows", 0, m.Groups[2].Value.Replace(",", "").Replace(" ", ""));
+                Add(m.Groups[1].Value, "Shows", 0, Cards(Line).Replace(",", ""));
                 return true;
             }
             m = WinRegex.Match(Line);
@@ -182,22 +119,24 @@ namespace IxreTro
             ReturnUncalled();
             // Rooms differ on whether a stated win includes the uncalled bet handed back; a win larger
             // than the pot has it taken off.
+            DetailLine Refund = details.LastOrDefault(Line => Line.Action == "Returned");
             decimal Over = wins.Values.Sum() - playerPutInThisHand.Values.Sum();
-            if (Over > 0 && refunded != null && wins.ContainsKey(refunded))
-                wins[refunded] -= Math.Min(Over, refund);
+            if (Over > 0 && Refund.PlayerName != null && wins.ContainsKey(Refund.PlayerName))
+                wins[Refund.PlayerName] -= Math.Min(Over, Refund.Amount);
             foreach (KeyValuePair<string, decimal> Win in wins)
             {
-                AddLine(Win.Key, "Wins", Win.Value, null);
+                Add(Win.Key, "Wins", Win.Value, null);
                 playerWinnings[Win.Key] = Win.Value;
             }
-            HD.MaxTableSeats = maxSeat <= 2 ? 2 : maxSeat <= 6 ? 6 : 10;
+            int MaxSeat = playersAtSeats.Keys.DefaultIfEmpty().Max();
+            HD.MaxTableSeats = MaxSeat <= 2 ? 2 : MaxSeat <= 6 ? 6 : 10;
             if (HD.IsTourney)
             {
                 foreach (KeyValuePair<string, int> Place in CommonFunctions.GetCalculatedFinishes(playerStackSizes, playerPutInThisHand, playerWinnings))
                 {
-                    AddLine(Place.Key, "TourneyFinished", Place.Key == hero && heroPlace > 0 ? heroPlace : Place.Value, null);
+                    Add(Place.Key, "TourneyFinished", Place.Key == hero && heroPlace > 0 ? heroPlace : Place.Value, null);
                     if (Place.Key == hero && heroPrize > 0)
-                        AddLine(hero, "TourneyWinnings", heroPrize, null);
+                        Add(hero, "TourneyWinnings", heroPrize, null);
                 }
                 if (HD.TourneyTables == 0)
                     HD.TourneyTables = Math.Max(1, (HD.TourneySize + 9) / 10);
