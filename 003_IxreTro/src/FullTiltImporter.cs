@@ -128,6 +128,7 @@ namespace IxreTro
                         Line(playersAtSeats[int.Parse(CommonFunctions.GetBetween(line, "Seat ", ":", false))].PlayerName, "Mucks", 0, Cards(line));
                 }
                 else if (line.StartsWith("*** SUMMARY ***")) summary = true;
+                else if (line.StartsWith("*** HOLE CARDS ***")) Line(null, "DealingDownCards", 0, null);
                 else if (line.StartsWith("*** FLOP ***")) Street("DealingFlop", line);
                 else if (line.StartsWith("*** TURN ***")) Street("DealingTurn", line);
                 else if (line.StartsWith("*** RIVER ***")) Street("DealingRiver", line);

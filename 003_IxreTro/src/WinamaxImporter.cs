@@ -97,6 +97,7 @@ namespace IxreTro
                     Uncalled();
                     summary = line.StartsWith("*** SUMMARY ***");
                 }
+                else if (line.StartsWith("*** PRE-FLOP ***")) Line(null, "DealingDownCards", 0, null);
                 else if (line.StartsWith("*** FLOP ***")) Street("DealingFlop", line);
                 else if (line.StartsWith("*** TURN ***")) Street("DealingTurn", line);
                 else if (line.StartsWith("*** RIVER ***")) Street("DealingRiver", line);

@@ -78,7 +78,7 @@ Seat 6: Dan (button) didn't bet (folded)
                     "TableName", "ButtonSeat", "MaxSeats", "IsTourney", "RealMoney", "Currency" }.Select(a => d.GetAttribute(a))));
             CollectionAssert.AreEqual(new[] {
                 "Alice Seat 1 25", "Bob Smith Seat 2 10", "Carol Seat 4 30.50", "Dan Seat 6 1200",
-                "Alice PostedSB 0.10", "Bob Smith PostedBB 0.25", "Carol HeroCards AhKd",
+                "Alice PostedSB 0.10", "Bob Smith PostedBB 0.25", "DealingDownCards", "Carol HeroCards AhKd",
                 "Carol Raises 0.75", "Dan Folds", "Alice Folds", "Bob Smith Calls 0.50",
                 "DealingFlop 2c7dJs", "Bob Smith Checks", "Carol Bets 1", "Bob Smith Raises 3", "Carol Raises 4", "Bob Smith Calls 2",
                 "DealingTurn Qh", "Bob Smith Bets 4.25", "Carol Calls 4.25", "DealingRiver 4c",
@@ -116,7 +116,7 @@ Seat 1: Ann (button) collected (280), mucked
                 d.TourneySpeed, d.Ante, d.SmallBlindAmount, d.BigBlindAmount, d.ButtonSeat));
             CollectionAssert.AreEqual(new[] {
                 "Ann Seat 1 1500", "Ben Seat 3 2000", "Cy Seat 5 700", "Ann PostedAnte 10 ", "Ben PostedAnte 10 ", "Cy PostedAnte 10 ",
-                "Ben PostedSB 50 ", "Cy PostedBB 100 ", "Ann Raises 300 ", "Ben Folds 0 ", "Cy Folds 0 ", "Ann Returned 200 ", "Ann Wins 280 " },
+                "Ben PostedSB 50 ", "Cy PostedBB 100 ", " DealingDownCards 0 ", "Ann Raises 300 ", "Ben Folds 0 ", "Cy Folds 0 ", "Ann Returned 200 ", "Ann Wins 280 " },
                 lines.Select(l => string.Join(" ", l.PlayerName, l.Action, l.Amount, l.Cards)).ToArray());
         }
 

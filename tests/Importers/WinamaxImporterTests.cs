@@ -50,7 +50,7 @@ Seat 2: Bob won 1.35€
                     "TableName", "ButtonSeat", "MaxSeats", "IsTourney", "RealMoney", "Currency" }.Select(a => d.GetAttribute(a))));
             CollectionAssert.AreEqual(new[] {
                 "Alice Seat 1 2.10", "Bob Seat 2 2", "Carol Seat 3 1.50", "Dan Seat 5 3",
-                "Dan PostedSB 0.01", "Alice PostedBB 0.02", "Carol HeroCards AhKd",
+                "Dan PostedSB 0.01", "Alice PostedBB 0.02", "Carol HeroCards AhKd", "DealingDownCards",
                 "Bob Calls 0.02", "Carol Raises 0.06", "Dan Folds", "Alice Folds", "Bob Calls 0.04",
                 "DealingFlop 2c7dJs", "Bob Checks", "Carol Bets 0.10", "Bob Raises 0.30", "Carol Raises 0.50", "Bob Calls 0.30",
                 "DealingTurn Qh", "Bob Bets 0.20", "Carol Folds", "Bob Returned 0.20", "Bob Wins 1.35" }, FullTiltImporterTests.Lines(doc));
@@ -80,7 +80,7 @@ Total pot 80 | No rake
             XmlElement d = doc.DocumentElement;
             Assert.AreEqual("True|123456789|0.92|0.08|5|15|30", string.Join("|", new[] { "IsTourney", "TourneyNumber", "TourneyBuyin", "TourneyEntryFee",
                 "Ante", "SmallBlindAmount", "BigBlindAmount" }.Select(a => d.GetAttribute(a))));
-            CollectionAssert.AreEqual(new[] { "Ann Seat 1 500", "Ben Seat 2 480", "Cy Seat 3 520", "Ann PostedAnte 5", "Ben PostedSB 15", "Cy PostedBB 30",
+            CollectionAssert.AreEqual(new[] { "Ann Seat 1 500", "Ben Seat 2 480", "Cy Seat 3 520", "Ann PostedAnte 5", "Ben PostedSB 15", "Cy PostedBB 30", "DealingDownCards",
                 "Ann Raises 495", "Ben Folds", "Cy Folds", "Ann Returned 465", "Ann Wins 80" }, FullTiltImporterTests.Lines(doc));
         }
 
