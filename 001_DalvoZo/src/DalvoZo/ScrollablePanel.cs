@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace DalvoZo
+{
+	public class ScrollablePanel : Panel
+	{
+	}
+}

@@ -1,0 +1,12 @@
+// The namespaces HandRecord.cs names that hold nothing here, and the type of its Stats field (no member used).
+namespace DalvoZo.NamespaceEV { }
+namespace DalvoZo.WorkwithPostflop { }
+namespace DalvoZo.NamespaceAnalyzeHand { }
+namespace DalvoZo.WorkWithPreflop { }
+namespace AI_Player { }
+namespace pN4iYZ9TZHaxQfgbeJT.PokerStats
+{
+    class StatSummary
+    {
+    }
+}
