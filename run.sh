@@ -1,0 +1,14 @@
+#!/bin/sh
+# Starts DalvoZo (001_DalvoZo): builds it when missing or older than its sources, runs it under Mono,
+# under xvfb-run when there is no display.
+set -e
+cd "$(dirname "$0")"
+exe=001_DalvoZo/bin/Debug/net48/DalvoZo.exe
+if [ ! -f "$exe" ] || [ -n "$(find 001_DalvoZo 002_BelteLinImporter 003_IxreTro stubs \( -name '*.cs' -o -name '*.csproj' \) -newer "$exe" | head -1)" ]; then
+  dotnet build 001_DalvoZo/DalvoZo.csproj -nologo -v q
+fi
+export MONO_IOMAP=all
+if [ -z "$DISPLAY" ]; then
+  exec xvfb-run -a -s "-screen 0 1366x800x24" mono "$exe" "$@"
+fi
+exec mono "$exe" "$@"
