@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Text;
+using IxreTro;
+using NUnit.Framework;
+
+namespace Tests.Pipeline
+{
+    [TestFixture]
+    public class PipelineTests
+    {
+        static string Data(string name) { return Path.Combine(TestContext.CurrentContext.TestDirectory, "data", "Pipeline", name); }
+
+        static Hand HandNo(Hands H, string number)
+        {
+            for (int i = 0; i < H.HandCount; i++)
+                if (H[i].GameNumber == number) return H[i];
+            return null;
+        }
+
+        static CompiledStats StatsOf(Dictionary<CompiledStatsIdentifier, CompiledStats> all, string player)
+        {
+            return all.Single(kvp => kvp.Key.PlayerName == player).Value;
+        }
+
+        [OneTimeSetUp]
+        public void Setup() { Configuration.DisableFTPRushTableListDownload = true; }
+
+        // autoImport takes the old XML parse; 7005 has no winner, 7006 deals the flop twice.
+        [Test]
+        public void PartyFileImportsHandsPlayersActionsBoardAndWinnings()
+        {
+            Hands H = new Hands(Data("party.txt"), true);
+
+            Assert.AreEqual(4, H.HandCount);
+            Assert.AreEqual(1, H.HandsThatWereIncomplete);
+            Assert.AreEqual(1, H.HandsThatCouldNotBeParsed);
+            CollectionAssert.AreEqual(new[] { "7001", "7002", "7003", "7004" }, H.ImportedHandedNumbers);
+            Assert.AreEqual(7004, H.LastImportedHandNumber);
+            CollectionAssert.AreEqual(new[] { "Rome" }, H.TableNames);
+            Assert.AreEqual(6, H.PlayerNames.Count);
+
+            Hand h = HandNo(H, "7002");
+            Assert.AreEqual(0, h.TheHandLines.Count);
+            Assert.AreEqual(6, h.NumberOfPlayers);
+            Assert.AreEqual("2c7dJh", h.GetFlopCardString);
+            Assert.AreEqual("9s", h.GetTurnCardString);
+            Assert.AreEqual("3h", h.GetRiverCardString);
+            Assert.AreEqual(0m, h.RakeAmount);
+            PlayerHand bob = h.Players["Bob"], eve = h.Players["Eve"];
+            CollectionAssert.AreEqual(new[] { "C", "XC", "X", "B" }, bob.StreetActions);
+            CollectionAssert.AreEqual(new[] { "R", "B", "X", "F" }, eve.StreetActions);
+            Assert.AreEqual(SeatPositionType.BigBlind, bob.SeatPosition);
+            Assert.AreEqual(SeatPositionType.CO, eve.SeatPosition);
+            Assert.AreEqual(19.5m, bob.AmountWon);
+            Assert.AreEqual(7.5m, bob.NetAmountWon);
+            Assert.AreEqual(-7m, eve.NetAmountWon);
+            Assert.IsTrue(h.StealAttempted);
+            Assert.AreEqual("Eve", h.StealerName);
+            Assert.IsTrue(eve.LastToActOnFlop);
+            Assert.IsTrue(h.Players["Alice"].DidFold);
+        }
+
+        // Without autoImport the Party hand goes through ProcessHandVersion2 and ParseHandVersion2.
+        [Test]
+        public void PartyVersion2ParseGivesTheSameHands()
+        {
+            Hands H = new Hands(Data("party.txt"), false);
+
+            Assert.AreEqual(4, H.HandCount);
+            Hand h = HandNo(H, "7003");
+            Assert.Greater(h.TheHandLines.Count, 0);
+            CollectionAssert.AreEqual(new[] { "RC", "XF", null, null }, h.Players["Carl"].StreetActions);
+            Assert.AreEqual(10.5m, h.Players["Finn"].NetAmountWon);
+            Assert.AreEqual("Finn", h.NameOfFirstThreeBetPreflop);
+            Assert.IsTrue(h.FlopContinuationBetMade);
+        }
+
+        [Test]
+        public void CompiledStatsCountVpipPfrThreeBetContinuationBetAndSteal()
+        {
+            var all = CompiledPlayerStats.GetAllCompiledStats(new Hands(Data("party.txt"), true), false);
+            Assert.AreEqual(6, all.Count);
+
+            CompiledStats finn = StatsOf(all, "Finn"), carl = StatsOf(all, "Carl"), eve = StatsOf(all, "Eve");
+            CompiledStats bob = StatsOf(all, "Bob"), alice = StatsOf(all, "Alice");
+            Assert.AreEqual(4, finn.TotalHands);
+            Assert.AreEqual(new[] { 2, 1, 3, 1 }, new[] { finn.VPIPHands, finn.PFRHands, finn.CouldThreeBet, finn.DidThreeBet });
+            Assert.AreEqual(new[] { 1, 1, 1, 1 }, new[] { finn.FlopContinuationBetPossible, finn.FlopContinuationBetMade, finn.FacingFlopContinuationBet, finn.FoldedToFlopContinuationBet });
+            Assert.AreEqual(new[] { 2, 1, 1, 1 }, new[] { carl.VPIPHands, carl.PFRHands, carl.FacedThreeBet, carl.CalledThreeBet });
+            Assert.AreEqual(new[] { 1, 1 }, new[] { carl.FacingFlopContinuationBet, carl.FoldedToFlopContinuationBet });
+            Assert.AreEqual(new[] { 1, 1, 1, 0 }, new[] { eve.FlopContinuationBetMade, eve.TurnContinuationBetPossible, eve.PFRHands, eve.TurnContinuationBetMade });
+            Assert.AreEqual(new[] { 1, 1, 0, 1 }, new[] { bob.BBStealAttempted, bob.BBStealDefended, bob.BBStealReraised, bob.CalledFlopContinuationBet });
+            Assert.AreEqual(new[] { 1, 0, 1, 0 }, new[] { alice.SBStealAttempted, alice.SBStealDefended, alice.VPIPHands, alice.PFRHands });
+        }
+
+        [Test]
+        public void CompiledStatsAddUp()
+        {
+            var all = CompiledPlayerStats.GetAllCompiledStats(new Hands(Data("party.txt"), true), false);
+            CompiledStats sum = StatsOf(all, "Finn") + StatsOf(all, "Dave");
+
+            Assert.AreEqual(8, sum.TotalHands);
+            Assert.AreEqual(3, sum.VPIPHands);
+            Assert.AreEqual(2, sum.PFRHands);
+            Assert.AreEqual(2, sum.FlopContinuationBetMade);
+            Assert.AreEqual(StatsOf(all, "Finn").TotalAmountWon + StatsOf(all, "Dave").TotalAmountWon, sum.TotalAmountWon);
+        }
+
+        [Test]
+        public void SiteTimeAdjustmentMovesHandTimes()
+        {
+            Hands H = new Hands();
+            H.SiteTimeAdjustmentString = "2";
+            H.ImportHands(Data("party.txt"), true);
+
+            Hand h = HandNo(H, "7001");
+            Assert.AreEqual(new DateTime(2009, 1, 5, 11, 0, 0), h.StartDate);
+            Assert.AreEqual(2m, h.TimeAdjustment);
+            Assert.AreEqual(h.StartDate, h.Players["Dave"].GameDate);
+        }
+
+        [Test]
+        public void TourneyHandAndSummaryFillTheTourneyList()
+        {
+            Hands H = new Hands(Data("tourney.xml"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Assert.IsTrue(H.IsTourneySummary);
+            Tourney t = H.TourneyList.TourneyList["00555"];
+            Assert.AreEqual(1000, t.Buyin);
+            Assert.AreEqual(100, t.Rake);
+            Assert.AreEqual(new DateTime(2009, 1, 5, 9, 0, 0), t.FirstHandTimeStamp);
+            Assert.AreEqual(new DateTime(2009, 1, 5, 10, 0, 0), t.TourneyPlayers["Ann"].LastHandTimeStamp);
+            Assert.AreEqual(1, t.TourneyPlayers["Ann"].StatedFinishPosition);
+            Assert.AreEqual(3000, t.TourneyPlayers["Ann"].StatedWinnings);
+            Assert.AreEqual(2, t.TourneyPlayers["Ben"].StatedFinishPosition);
+            Assert.AreEqual(3, t.TourneyPlayers["Cid"].CalculatedFinishPosition);
+            Assert.IsTrue(t.TourneyPlayers["Cid"].CalculatedTourneyEnded);
+
+            Tourney stored = new Tourney();
+            stored.TourneyPlayers.Add("Ann", new TourneyPlayer { PlayerName = "Ann" });
+            List<string> insert, update;
+            Assert.IsTrue(stored.UpdateWithTourney(t, out insert, out update));
+            CollectionAssert.AreEquivalent(new[] { "Ben", "Cid" }, insert);
+            Assert.AreEqual(t.LastHandTimeStamp, stored.LastHandTimeStamp);
+        }
+
+        [Test]
+        public void SplitLargeFileWritesBlocksEndingAtHandStarts()
+        {
+            string hands = File.ReadAllText(Data("party.txt"));
+            string dir = Path.Combine(TestContext.CurrentContext.TestDirectory, "Importing", "Work Folder");
+            Directory.CreateDirectory(dir);
+            foreach (string f in Directory.GetFiles(dir, "bigparty_*")) File.Delete(f);
+            string big = Path.Combine(Path.GetTempPath(), "bigparty.txt");
+            StringBuilder sb = new StringBuilder();
+            while (sb.Length < 2100000) sb.Append(hands);
+            File.WriteAllText(big, sb.ToString());
+
+            Hands H = new Hands();
+            Assert.IsTrue(H.SplitLargeFile(big));
+            File.Delete(big);
+
+            Assert.AreEqual(2, H.FileSplitCount);
+            string second = File.ReadAllText(Path.Combine(dir, "bigparty_1.txt"));
+            StringAssert.StartsWith("***** Hand History for Game", second);
+            Assert.AreEqual(sb.Length, new FileInfo(Path.Combine(dir, "bigparty_0.txt")).Length + second.Length);
+        }
+
+        [Test]
+        public void StatTriggersReportImportedStatsAgainstTheDefaultFile()
+        {
+            Directory.CreateDirectory(Path.Combine(TestContext.CurrentContext.TestDirectory, "Config"));
+            StatTriggersCollection coll = new StatTriggersCollection();
+            coll.LoadStatTriggerFiles();
+            Assert.AreEqual(1, coll.StatTriggerFiles.Count);
+
+            CompiledStats finn = StatsOf(CompiledPlayerStats.GetAllCompiledStats(new Hands(Data("party.txt"), true), false), "Finn");
+            DataTable general = new DataTable();
+            var values = new Dictionary<string, int> {
+                { "TotalHands", finn.TotalHands }, { "VPIPHands", finn.VPIPHands }, { "PFRHands", finn.PFRHands },
+                { "CouldThreeBet", finn.CouldThreeBet }, { "DidThreeBet", finn.DidThreeBet }, { "CouldSqueeze", 0 }, { "DidSqueeze", 0 },
+                { "FacedThreeBetPreflop", 0 }, { "CalledThreeBetPreflop", 0 }, { "RaisedThreeBetPreflop", 0 }, { "FoldedToThreeBetPreflop", 0 },
+                { "FacedFourBetPreflop", 0 }, { "CalledFourBetPreflop", 0 }, { "RaisedFourBetPreflop", 0 }, { "FoldedToFourBetPreflop", 0 },
+                { "FlopContinuationBetPossible", finn.FlopContinuationBetPossible }, { "FlopContinuationBetMade", finn.FlopContinuationBetMade },
+                { "TurnContinuationBetPossible", 0 }, { "TurnContinuationBetMade", 0 }, { "RiverContinuationBetPossible", 0 }, { "RiverContinuationBetMade", 0 },
+                { "FacingFlopContinuationBet", 0 }, { "CalledFlopContinuationBet", 0 }, { "RaisedFlopContinuationBet", 0 }, { "FoldedToFlopContinuationBet", 0 },
+                { "FacingTurnContinuationBet", 0 }, { "CalledTurnContinuationBet", 0 }, { "RaisedTurnContinuationBet", 0 }, { "FoldedToTurnContinuationBet", 0 },
+                { "FacingRiverContinuationBet", 0 }, { "CalledRiverContinuationBet", 0 }, { "RaisedRiverContinuationBet", 0 }, { "FoldedToRiverContinuationBet", 0 } };
+            foreach (string c in values.Keys) general.Columns.Add(c, typeof(int));
+            general.Rows.Add(values.Values.Cast<object>().ToArray());
+
+            string html = coll.StatTriggerFiles[0].GetTriggerData(general, new DataTable());
+
+            StringAssert.Contains("High 3Bet%: </b><font color=\"DarkRed\">1 / 3 for 33.3%</font> (avg 5.6%)", html);
+            general.Columns.Remove("DidThreeBet");
+            Assert.AreEqual("", coll.StatTriggerFiles[0].GetTriggerData(general, new DataTable()));
+        }
+
+        [Test]
+        public void RushTablesLoadFromTheDefaultFile()
+        {
+            Assert.IsTrue(FTPRushTables.WriteDefaultFile());
+            RushTable hermes = FTPRushTables.GetTableList()["Hermes"];
+            Assert.AreEqual(9, hermes.TableSize);
+            Assert.AreEqual(PokerGameType.RushNLHoldem, hermes.PokerGameType);
+            Assert.AreEqual(PokerGame.Omaha, FTPRushTables.GetTableList()["Vroom"].PokerGame);
+        }
+    }
+}
