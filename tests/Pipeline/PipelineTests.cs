@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -77,6 +78,60 @@ namespace Tests.Pipeline
             Assert.AreEqual(10.5m, h.Players["Finn"].NetAmountWon);
             Assert.AreEqual("Finn", h.NameOfFirstThreeBetPreflop);
             Assert.IsTrue(h.FlopContinuationBetMade);
+        }
+
+        [Test]
+        public void CakeFileImportsHands()
+        {
+            Hands H = new Hands(Data("cake.txt"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "500002");
+            Assert.AreEqual("Cake Poker", h.SiteName);
+            Assert.AreEqual("2c7dJh", h.GetFlopCardString);
+            Assert.AreEqual("3h", h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "C", "X", "X", "C" }, h.Players["Alice"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.IsTrue(h.Players["Carl"].SawShowdown);
+            Assert.AreEqual(3.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual("Carl", HandNo(H, "500001").StealerName);
+        }
+
+        // Each HandHistory row of a Prima .DAT database is one XML hand; the row's TableName wins.
+        [Test]
+        public void PrimaDatDatabaseImportsItsRows()
+        {
+            string dat = Path.Combine(Path.GetTempPath(), "pipeline_prima.dat");
+            File.Delete(dat);
+            string game = "<Game id=\"{0}\" betlimit=\"No Limit\" game=\"Hold'em\" stakes=\"0.5|1\" date=\"2009-01-05 09:0{0}:00\" realmoney=\"true\" tablename=\"Rome\">\n" +
+                "<Seat num=\"1\" alias=\"Alice\" balance=\"100\" />\n<Seat num=\"2\" alias=\"Bob\" balance=\"100\" dealer=\"true\" />\n" +
+                "<Action type=\"SmallBlind\" seat=\"2\" value=\"0.5\" />\n<Action type=\"BigBlind\" seat=\"1\" value=\"1\" />\n" +
+                "<Action type=\"DealCards\" seat=\"1\" />\n<Card value=\"Ace\" suit=\"Hearts\" />\n<Card value=\"King\" suit=\"Hearts\" />\n" +
+                "<Action type=\"Raise\" seat=\"2\" value=\"3\" />\n<Action type=\"Fold\" seat=\"1\" />\n<Action type=\"Win\" />\n<Pot num=\"2\" pot=\"1\" amount=\"4\" />\n</Game>";
+            using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + dat + ";Version=3;"))
+            {
+                conn.Open();
+                new SQLiteCommand("create table HandHistory (handID integer, XMLDump text, TableName text)", conn).ExecuteNonQuery();
+                for (int id = 1; id <= 2; id++)
+                {
+                    SQLiteCommand cmd = new SQLiteCommand("insert into HandHistory values (@id, @xml, 'Rome Extended')", conn);
+                    cmd.Parameters.AddWithValue("@id", id);
+                    cmd.Parameters.AddWithValue("@xml", string.Format(game, id));
+                    cmd.ExecuteNonQuery();
+                }
+            }
+
+            Hands H = new Hands(dat, new List<string>(), false);
+            File.Delete(dat);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "2");
+            Assert.AreEqual("Prima", h.SiteName);
+            Assert.AreEqual("Rome Extended", h.TableName);
+            Assert.AreEqual(new DateTime(2009, 1, 5, 9, 2, 0), h.StartDate);
+            Assert.AreEqual("AhKh", h.Players["Alice"].DealtCards.ToString());
+            Assert.AreEqual(1m, h.Players["Bob"].NetAmountWon);
+            CollectionAssert.AreEqual(new[] { "R", null, null, null }, h.Players["Bob"].StreetActions);
         }
 
         [Test]
