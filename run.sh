@@ -8,6 +8,10 @@ if [ ! -f "$exe" ] || [ -n "$(find 001_DalvoZo 002_BelteLinImporter 003_IxreTro 
   dotnet build 001_DalvoZo/DalvoZo.csproj -nologo -v q
 fi
 export MONO_IOMAP=all
+# No network here: the settings keep the rush-table list download off.
+cfg="${XDG_CONFIG_HOME:-$HOME/.config}/Roaming/BelteLin/config/Configuration.txt"
+mkdir -p "$(dirname "$cfg")"
+grep -q '^DisableFTPRushTableListDownload=' "$cfg" 2>/dev/null || echo 'DisableFTPRushTableListDownload=True' >> "$cfg"
 if [ -z "$DISPLAY" ]; then
   exec xvfb-run -a -s "-screen 0 1366x800x24" mono "$exe" "$@"
 fi

@@ -25,7 +25,8 @@ sql -d PT3_2010_05_25_111141 -f stubs/hem/hem-schema.sql
 sql -d pt3 -f stubs/pt3/pt3-schema.sql -f tests/data/pt3/pt3-data.sql
 
 # PokerTracker 3's installation (its config file) and the two registry values TestA.Test4 reads.
-mkdir -p "$work/pt3/Data/Config" "$work/beltelin" "$work/config"
+mkdir -p "$work/pt3/Data/Config" "$work/beltelin" "$work/config/Roaming/BelteLin/config"
+echo 'DisableFTPRushTableListDownload=True' > "$work/config/Roaming/BelteLin/config/Configuration.txt"
 printf '[Database]\r\nLocal.Default=Y\r\nLocal.Postgres.Server=127.0.0.1\r\nLocal.Postgres.Port=5432\r\nLocal.Postgres.Database=pt3\r\nLocal.Postgres.User=postgres\r\nLocal.Postgres.Password=password\r\n' > "$work/pt3/Data/Config/PokerTracker.cfg"
 export MONO_REGISTRY_PATH="$work/registry"
 key() { mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/$1"; echo "<values><value name=\"$2\" type=\"string\">$3</value></values>" > "$MONO_REGISTRY_PATH/LocalMachine/$1/values.xml"; }
