@@ -97,6 +97,38 @@ namespace Tests.Pipeline
             Assert.AreEqual("Carl", HandNo(H, "500001").StealerName);
         }
 
+        [Test]
+        public void PkrFileImportsHands()
+        {
+            Hands H = new Hands(Data("pkr.txt"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "600002");
+            Assert.AreEqual("PKR", h.SiteName);
+            Assert.AreEqual("2c7dJh9s3h", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "X", "B", "X", "X" }, h.Players["Carl"].StreetActions);
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(-2m, h.Players["Alice"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "600001").Players["Carl"].NetAmountWon);
+        }
+
+        // The blinds come only from the file's <description> header, the chunk before the first game.
+        [Test]
+        public void MergeFileImportsHandsWithItsHeader()
+        {
+            Hands H = new Hands(Data("merge.xml"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "772");
+            Assert.AreEqual("Merge", h.SiteName);
+            Assert.AreEqual(1m, h.BigBlindAmount);
+            Assert.AreEqual("Rome (77)", h.TableName);
+            CollectionAssert.AreEqual(new[] { "C", "C", "X", "X" }, h.Players["Alice"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "771").Players["Carl"].NetAmountWon);
+        }
+
         // Each HandHistory row of a Prima .DAT database is one XML hand; the row's TableName wins.
         [Test]
         public void PrimaDatDatabaseImportsItsRows()
