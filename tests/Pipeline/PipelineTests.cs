@@ -129,6 +129,22 @@ namespace Tests.Pipeline
             Assert.AreEqual(3.5m, HandNo(H, "771").Players["Carl"].NetAmountWon);
         }
 
+        // Two sessions in one file: the split moves from games to sessions.
+        [Test]
+        public void IPokerFileImportsHands()
+        {
+            Hands H = new Hands(Data("ipoker.xml"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "3002");
+            Assert.AreEqual("IPoker", h.SiteName);
+            Assert.AreEqual("2c7dJh9s3h", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "X", "B", "X", "X" }, h.Players["Carl"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "3001").Players["Carl"].NetAmountWon);
+        }
+
         // Each HandHistory row of a Prima .DAT database is one XML hand; the row's TableName wins.
         [Test]
         public void PrimaDatDatabaseImportsItsRows()
