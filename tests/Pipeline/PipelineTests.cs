@@ -145,6 +145,21 @@ namespace Tests.Pipeline
             Assert.AreEqual(3.5m, HandNo(H, "3001").Players["Carl"].NetAmountWon);
         }
 
+        [Test]
+        public void EverleafFileImportsHands()
+        {
+            Hands H = new Hands(Data("everleaf.txt"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "9002");
+            Assert.AreEqual("Everleaf", h.SiteName);
+            Assert.AreEqual("2c7dJh9s3h", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "C", "C", "X", "X" }, h.Players["Alice"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "9001").Players["Carl"].NetAmountWon);
+        }
+
         // Each HandHistory row of a Prima .DAT database is one XML hand; the row's TableName wins.
         [Test]
         public void PrimaDatDatabaseImportsItsRows()
