@@ -298,19 +298,17 @@ namespace Tests.Pipeline
             Assert.AreEqual(1, coll.StatTriggerFiles.Count);
 
             CompiledStats finn = StatsOf(CompiledPlayerStats.GetAllCompiledStats(new Hands(Data("party.txt"), true), false), "Finn");
+            // One row of totals named as GetTriggerData reads them, filled from the CompiledStats
+            // property of the same name where there is one.
+            List<string> cols = new List<string> { "TotalHands", "VPIPHands", "PFRHands", "CouldThreeBet", "DidThreeBet", "CouldSqueeze", "DidSqueeze" };
+            foreach (string b in new[] { "ThreeBetPreflop", "FourBetPreflop" })
+                cols.AddRange(new[] { "Faced" + b, "Called" + b, "Raised" + b, "FoldedTo" + b });
+            foreach (string st in new[] { "Flop", "Turn", "River" })
+                foreach (string f in new[] { "{0}ContinuationBetPossible", "{0}ContinuationBetMade", "Facing{0}ContinuationBet", "Called{0}ContinuationBet", "Raised{0}ContinuationBet", "FoldedTo{0}ContinuationBet" })
+                    cols.Add(string.Format(f, st));
             DataTable general = new DataTable();
-            var values = new Dictionary<string, int> {
-                { "TotalHands", finn.TotalHands }, { "VPIPHands", finn.VPIPHands }, { "PFRHands", finn.PFRHands },
-                { "CouldThreeBet", finn.CouldThreeBet }, { "DidThreeBet", finn.DidThreeBet }, { "CouldSqueeze", 0 }, { "DidSqueeze", 0 },
-                { "FacedThreeBetPreflop", 0 }, { "CalledThreeBetPreflop", 0 }, { "RaisedThreeBetPreflop", 0 }, { "FoldedToThreeBetPreflop", 0 },
-                { "FacedFourBetPreflop", 0 }, { "CalledFourBetPreflop", 0 }, { "RaisedFourBetPreflop", 0 }, { "FoldedToFourBetPreflop", 0 },
-                { "FlopContinuationBetPossible", finn.FlopContinuationBetPossible }, { "FlopContinuationBetMade", finn.FlopContinuationBetMade },
-                { "TurnContinuationBetPossible", 0 }, { "TurnContinuationBetMade", 0 }, { "RiverContinuationBetPossible", 0 }, { "RiverContinuationBetMade", 0 },
-                { "FacingFlopContinuationBet", 0 }, { "CalledFlopContinuationBet", 0 }, { "RaisedFlopContinuationBet", 0 }, { "FoldedToFlopContinuationBet", 0 },
-                { "FacingTurnContinuationBet", 0 }, { "CalledTurnContinuationBet", 0 }, { "RaisedTurnContinuationBet", 0 }, { "FoldedToTurnContinuationBet", 0 },
-                { "FacingRiverContinuationBet", 0 }, { "CalledRiverContinuationBet", 0 }, { "RaisedRiverContinuationBet", 0 }, { "FoldedToRiverContinuationBet", 0 } };
-            foreach (string c in values.Keys) general.Columns.Add(c, typeof(int));
-            general.Rows.Add(values.Values.Cast<object>().ToArray());
+            foreach (string c in cols) general.Columns.Add(c, typeof(int));
+            general.Rows.Add(cols.Select(c => typeof(CompiledStats).GetProperty(c)?.GetValue(finn, null) ?? 0).ToArray());
 
             string html = coll.StatTriggerFiles[0].GetTriggerData(general, new DataTable());
 
