@@ -145,6 +145,7 @@ namespace Tests.Pipeline
             Assert.AreEqual(3.5m, HandNo(H, "3001").Players["Carl"].NetAmountWon);
         }
 
+        // The second hand starts with the other split marker ("Partouche Poker").
         [Test]
         public void EverleafFileImportsHands()
         {
