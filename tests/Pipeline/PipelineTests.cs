@@ -198,6 +198,38 @@ namespace Tests.Pipeline
             CollectionAssert.AreEqual(new[] { "R", null, null, null }, h.Players["Bob"].StreetActions);
         }
 
+        // One standardized hand: C limps then 3-bets D's raise, donk-bets the turn into D (the flop
+        // bettor) and check-raises D's river bet.
+        [Test]
+        public void ActionsKeepPreflopPositionDonkCheckRaiseAndSizingState()
+        {
+            Hand h = new Hands(Data("actions.xml"), true)[0];
+            PlayerHand b = h.Players["B"], c = h.Players["C"], d = h.Players["D"];
+
+            Assert.AreEqual(new[] { 2, 1, 3, 5 }, new[] { h.PreFlopRaisers, h.PreFlopLimpers, h.PreFlopCallers, h.PreFlopActionStatus });
+            Assert.AreEqual(new[] { "D", "C", "C" }, new[] { h.NameOfFirstRaiserPreflop, h.NameOfFirstThreeBetPreflop, h.LastPreFlopRaiser });
+            CollectionAssert.AreEqual(new[] { "CR", "XC", "B", "XR" }, c.StreetActions);
+            Assert.AreEqual(new[] { 0, 2, 1, 3 }, new[] { c.PreFlopActionStatus, c.PreFlopFirstAction, d.PreFlopActionStatus, b.PreFlopActionStatus });
+            Assert.IsTrue(c.LimpPreflop && c.LimpReraised && c.ThreeBetPreflop && c.WasFacingBetAndCall[0]);
+            Assert.IsTrue(d.FacedThreeBetPreflop && d.CalledThreeBetPreflop && d.WasFacingBetAndRaise[0]);
+            CollectionAssert.AreEqual(new[] { 1.0, 12.0 }, c.PreflopPlayerActionAmountInBBs);
+
+            Assert.IsTrue(c.FlopContinuationBetPossible);
+            Assert.IsFalse(c.FlopContinuationBetMade);
+            Assert.IsTrue(b.CouldHaveFacedFlopContinuationBetButOpponentCheckedInPosition);
+            Assert.IsTrue(d.CouldHaveFacedFlopContinuationBetButOpponentCheckedOutOfPosition);
+            Assert.AreEqual(new[] { 1, 2, 3 }, new[] { b.FlopRelativePosition, c.FlopRelativePosition, d.FlopRelativePosition });
+            Assert.AreEqual(20 / 39.5 * 100, d.BetSizeAsPercentageOfPot[1], 1e-9);
+            Assert.AreEqual(20 / 39.5 * 100, b.FacingBetSizeAsPercentageOfPot[1], 1e-9);
+            Assert.IsFalse(d.DidDonkBet[1]);
+
+            Assert.IsTrue(c.DidDonkBet[2] && d.WasDonkBet[2]);
+            Assert.IsTrue(d.WasCheckRaised[3]);
+            Assert.AreEqual(80 / 219.5 * 100, c.RaiseSizeAsPercentageOfPot[3], 1e-9);
+            Assert.AreEqual(new[] { 1, 1, 1 }, new[] { c.TotalFlopCalls, c.TotalTurnBets, c.TotalRiverBets });
+            Assert.AreEqual(116.5m, c.NetAmountWon);
+        }
+
         [Test]
         public void CompiledStatsCountVpipPfrThreeBetContinuationBetAndSteal()
         {
