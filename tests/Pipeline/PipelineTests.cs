@@ -99,6 +99,70 @@ namespace Tests.Pipeline
             Assert.AreEqual("Carl", HandNo(H, "500001").StealerName);
         }
 
+        [Test]
+        public void PkrFileImportsHands()
+        {
+            Hands H = new Hands(Data("pkr.txt"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "600002");
+            Assert.AreEqual("PKR", h.SiteName);
+            Assert.AreEqual("2c7dJh9s3h", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "X", "B", "X", "X" }, h.Players["Carl"].StreetActions);
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(-2m, h.Players["Alice"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "600001").Players["Carl"].NetAmountWon);
+        }
+
+        // The blinds come only from the file's <description> header, the chunk before the first game.
+        [Test]
+        public void MergeFileImportsHandsWithItsHeader()
+        {
+            Hands H = new Hands(Data("merge.xml"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "772");
+            Assert.AreEqual("Merge", h.SiteName);
+            Assert.AreEqual(1m, h.BigBlindAmount);
+            Assert.AreEqual("Rome (77)", h.TableName);
+            CollectionAssert.AreEqual(new[] { "C", "C", "X", "X" }, h.Players["Alice"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "771").Players["Carl"].NetAmountWon);
+        }
+
+        // Two sessions in one file: the split moves from games to sessions.
+        [Test]
+        public void IPokerFileImportsHands()
+        {
+            Hands H = new Hands(Data("ipoker.xml"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "3002");
+            Assert.AreEqual("IPoker", h.SiteName);
+            Assert.AreEqual("2c7dJh9s3h", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "X", "B", "X", "X" }, h.Players["Carl"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "3001").Players["Carl"].NetAmountWon);
+        }
+
+        // The second hand starts with the other split marker ("Partouche Poker").
+        [Test]
+        public void EverleafFileImportsHands()
+        {
+            Hands H = new Hands(Data("everleaf.txt"), true);
+
+            Assert.AreEqual(2, H.HandCount);
+            Hand h = HandNo(H, "9002");
+            Assert.AreEqual("Everleaf", h.SiteName);
+            Assert.AreEqual("2c7dJh9s3h", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
+            CollectionAssert.AreEqual(new[] { "C", "C", "X", "X" }, h.Players["Alice"].StreetActions);
+            Assert.AreEqual("JsJd", h.Players["Carl"].DealtCards.ToString());
+            Assert.AreEqual(2.5m, h.Players["Carl"].NetAmountWon);
+            Assert.AreEqual(3.5m, HandNo(H, "9001").Players["Carl"].NetAmountWon);
+        }
+
         // Each HandHistory row of a Prima .DAT database is one XML hand; the row's TableName wins.
         [Test]
         public void PrimaDatDatabaseImportsItsRows()
@@ -134,6 +198,38 @@ namespace Tests.Pipeline
             Assert.AreEqual("AhKh", h.Players["Alice"].DealtCards.ToString());
             Assert.AreEqual(1m, h.Players["Bob"].NetAmountWon);
             CollectionAssert.AreEqual(new[] { "R", null, null, null }, h.Players["Bob"].StreetActions);
+        }
+
+        // One standardized hand: C limps then 3-bets D's raise, donk-bets the turn into D (the flop
+        // bettor) and check-raises D's river bet.
+        [Test]
+        public void ActionsKeepPreflopPositionDonkCheckRaiseAndSizingState()
+        {
+            Hand h = new Hands(Data("actions.xml"), true)[0];
+            PlayerHand b = h.Players["B"], c = h.Players["C"], d = h.Players["D"];
+
+            Assert.AreEqual(new[] { 2, 1, 3, 5 }, new[] { h.PreFlopRaisers, h.PreFlopLimpers, h.PreFlopCallers, h.PreFlopActionStatus });
+            Assert.AreEqual(new[] { "D", "C", "C" }, new[] { h.NameOfFirstRaiserPreflop, h.NameOfFirstThreeBetPreflop, h.LastPreFlopRaiser });
+            CollectionAssert.AreEqual(new[] { "CR", "XC", "B", "XR" }, c.StreetActions);
+            Assert.AreEqual(new[] { 0, 2, 1, 3 }, new[] { c.PreFlopActionStatus, c.PreFlopFirstAction, d.PreFlopActionStatus, b.PreFlopActionStatus });
+            Assert.IsTrue(c.LimpPreflop && c.LimpReraised && c.ThreeBetPreflop && c.WasFacingBetAndCall[0]);
+            Assert.IsTrue(d.FacedThreeBetPreflop && d.CalledThreeBetPreflop && d.WasFacingBetAndRaise[0]);
+            CollectionAssert.AreEqual(new[] { 1.0, 12.0 }, c.PreflopPlayerActionAmountInBBs);
+
+            Assert.IsTrue(c.FlopContinuationBetPossible);
+            Assert.IsFalse(c.FlopContinuationBetMade);
+            Assert.IsTrue(b.CouldHaveFacedFlopContinuationBetButOpponentCheckedInPosition);
+            Assert.IsTrue(d.CouldHaveFacedFlopContinuationBetButOpponentCheckedOutOfPosition);
+            Assert.AreEqual(new[] { 1, 2, 3 }, new[] { b.FlopRelativePosition, c.FlopRelativePosition, d.FlopRelativePosition });
+            Assert.AreEqual(20 / 39.5 * 100, d.BetSizeAsPercentageOfPot[1], 1e-9);
+            Assert.AreEqual(20 / 39.5 * 100, b.FacingBetSizeAsPercentageOfPot[1], 1e-9);
+            Assert.IsFalse(d.DidDonkBet[1]);
+
+            Assert.IsTrue(c.DidDonkBet[2] && d.WasDonkBet[2]);
+            Assert.IsTrue(d.WasCheckRaised[3]);
+            Assert.AreEqual(80 / 219.5 * 100, c.RaiseSizeAsPercentageOfPot[3], 1e-9);
+            Assert.AreEqual(new[] { 1, 1, 1 }, new[] { c.TotalFlopCalls, c.TotalTurnBets, c.TotalRiverBets });
+            Assert.AreEqual(116.5m, c.NetAmountWon);
         }
 
         [Test]
@@ -237,19 +333,17 @@ namespace Tests.Pipeline
             Assert.AreEqual(1, coll.StatTriggerFiles.Count);
 
             CompiledStats finn = StatsOf(CompiledPlayerStats.GetAllCompiledStats(new Hands(Data("party.txt"), true), false), "Finn");
+            // One row of totals named as GetTriggerData reads them, filled from the CompiledStats
+            // property of the same name where there is one.
+            List<string> cols = new List<string> { "TotalHands", "VPIPHands", "PFRHands", "CouldThreeBet", "DidThreeBet", "CouldSqueeze", "DidSqueeze" };
+            foreach (string b in new[] { "ThreeBetPreflop", "FourBetPreflop" })
+                cols.AddRange(new[] { "Faced" + b, "Called" + b, "Raised" + b, "FoldedTo" + b });
+            foreach (string st in new[] { "Flop", "Turn", "River" })
+                foreach (string f in new[] { "{0}ContinuationBetPossible", "{0}ContinuationBetMade", "Facing{0}ContinuationBet", "Called{0}ContinuationBet", "Raised{0}ContinuationBet", "FoldedTo{0}ContinuationBet" })
+                    cols.Add(string.Format(f, st));
             DataTable general = new DataTable();
-            var values = new Dictionary<string, int> {
-                { "TotalHands", finn.TotalHands }, { "VPIPHands", finn.VPIPHands }, { "PFRHands", finn.PFRHands },
-                { "CouldThreeBet", finn.CouldThreeBet }, { "DidThreeBet", finn.DidThreeBet }, { "CouldSqueeze", 0 }, { "DidSqueeze", 0 },
-                { "FacedThreeBetPreflop", 0 }, { "CalledThreeBetPreflop", 0 }, { "RaisedThreeBetPreflop", 0 }, { "FoldedToThreeBetPreflop", 0 },
-                { "FacedFourBetPreflop", 0 }, { "CalledFourBetPreflop", 0 }, { "RaisedFourBetPreflop", 0 }, { "FoldedToFourBetPreflop", 0 },
-                { "FlopContinuationBetPossible", finn.FlopContinuationBetPossible }, { "FlopContinuationBetMade", finn.FlopContinuationBetMade },
-                { "TurnContinuationBetPossible", 0 }, { "TurnContinuationBetMade", 0 }, { "RiverContinuationBetPossible", 0 }, { "RiverContinuationBetMade", 0 },
-                { "FacingFlopContinuationBet", 0 }, { "CalledFlopContinuationBet", 0 }, { "RaisedFlopContinuationBet", 0 }, { "FoldedToFlopContinuationBet", 0 },
-                { "FacingTurnContinuationBet", 0 }, { "CalledTurnContinuationBet", 0 }, { "RaisedTurnContinuationBet", 0 }, { "FoldedToTurnContinuationBet", 0 },
-                { "FacingRiverContinuationBet", 0 }, { "CalledRiverContinuationBet", 0 }, { "RaisedRiverContinuationBet", 0 }, { "FoldedToRiverContinuationBet", 0 } };
-            foreach (string c in values.Keys) general.Columns.Add(c, typeof(int));
-            general.Rows.Add(values.Values.Cast<object>().ToArray());
+            foreach (string c in cols) general.Columns.Add(c, typeof(int));
+            general.Rows.Add(cols.Select(c => typeof(CompiledStats).GetProperty(c)?.GetValue(finn, null) ?? 0).ToArray());
 
             string html = coll.StatTriggerFiles[0].GetTriggerData(general, new DataTable());
 
