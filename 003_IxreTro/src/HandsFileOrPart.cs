@@ -25,6 +25,13 @@ namespace IxreTro
                     int i = contents.IndexOf(m, pos, StringComparison.Ordinal);
                     if (i >= 0 && i < next) { next = i; nextMarker = m; }
                 }
+                // An Ultimate Bet hand ends with its own "Hand #<n> Summary:" line, which is no hand start.
+                int eol = contents.IndexOf('\n', next);
+                if (nextMarker == UltimateBetImporter.HandSplitText && contents.Substring(next, (eol < 0 ? contents.Length : eol) - next).Contains(" Summary:"))
+                {
+                    pos = next + nextMarker.Length;
+                    continue;
+                }
                 if (start < 0)
                 {
                     if (contents.Substring(0, next).Trim() != "")
