@@ -17,6 +17,7 @@ namespace IxreTro
         public static decimal DefaultTourneyRake = 0M;
         public static bool FTPDealtRake = false;
         public static bool DisableFTPRushTableListDownload = false;
+        public static string HeroName = string.Empty;
         private static string autoImportFolderList = string.Empty;
         private static bool loaded = false;
 
@@ -70,6 +71,7 @@ namespace IxreTro
                     case "DefaultTourneyRake": DefaultTourneyRake = decimal.Parse(value, CultureInfo.InvariantCulture); break;
                     case "FTPDealtRake": FTPDealtRake = bool.Parse(value); break;
                     case "DisableFTPRushTableListDownload": DisableFTPRushTableListDownload = bool.Parse(value); break;
+                    case "HeroName": HeroName = value; break;
                     case "AutoImportFolder": autoImportFolderList += value + "\r\n"; break;
                 }
             }
@@ -83,6 +85,7 @@ namespace IxreTro
             lines.Add("DefaultTourneyRake=" + DefaultTourneyRake.ToString(CultureInfo.InvariantCulture));
             lines.Add("FTPDealtRake=" + FTPDealtRake);
             lines.Add("DisableFTPRushTableListDownload=" + DisableFTPRushTableListDownload);
+            lines.Add("HeroName=" + HeroName);
             foreach (string folder in AutoImportFolderAsList)
                 lines.Add("AutoImportFolder=" + folder);
             File.WriteAllLines(ConfigurationFile, lines.ToArray());
