@@ -22,6 +22,8 @@ namespace DalvoZo
 		{
 			IsActive = true;
 			Configuration.ReadConfigurationFile();
+			foreach (DataGridViewColumn column in new[] { playersColumn4, playersColumn5, playersColumn6, playersColumn7, playersColumn8, playersColumn9 })
+				column.DefaultCellStyle.Format = "0.00";
 			FillGrids();
 		}
 
@@ -189,7 +191,7 @@ namespace DalvoZo
 			SelectHand(hand);
 			var lines = XDocument.Parse(Hand.GetStandardizedHandString(hand.HandString, "")).Descendants("DetailLine").Select(d => d.Attribute("Action").Value.StartsWith("Dealing")
 				? "*** " + d.Attribute("Action").Value.Substring(7).ToUpper() + " *** " + (string)d.Attribute("Cards")
-				: string.Join(" ", new[] { "PlayerName", "Action", "Amount", "Cards", "StackSize" }.Select(a => (string)d.Attribute(a)).Where(v => v != null)));
+				: string.Join(" ", new[] { "PlayerName", "Action", "SeatNumber", "Amount", "Cards", "StackSize" }.Select(a => (string)d.Attribute(a)).Where(v => v != null)));
 			ShowText("Hand " + hand.GameNumber, string.Join("\r\n", lines));
 		}
 
@@ -211,7 +213,7 @@ namespace DalvoZo
 				"Won at Showdown: " + pct(s.WonShowdown, s.SawShowdown), "Won: " + s.TotalAmountWon.ToString("0.00"), "BB Won: " + s.TotalBBsWon.ToString("0.00") };
 			scrollablePanel.Controls.Clear();
 			for (int i = 0; i < figures.Length; i++)
-				scrollablePanel.Controls.Add(new Label { Text = figures[i], AutoSize = true, Location = new Point(8, 8 + 22 * i) });
+				scrollablePanel.Controls.Add(new Label { Text = figures[i], AutoSize = true, ForeColor = Color.White, Location = new Point(8, 8 + 22 * i) });
 			showPcButton.Checked = true;
 			mainSplitContainer.Panel2Collapsed = false;
 		}
