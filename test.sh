@@ -34,8 +34,14 @@ key "software/priderix software/beltelin" InstallationFolder "$work/beltelin"
 key software/pokertracker3 InstallDir "$work/pt3"
 export MONO_IOMAP=all XDG_CONFIG_HOME="$work/config"
 
+# A private X display for the window tests; Xvfb writes the display number it took.
+Xvfb -displayfd 3 -screen 0 1366x800x24 -nolisten tcp 3>"$work/display" 2>/dev/null &
+xvfb=$!
+for i in $(seq 600); do [ -s "$work/display" ] && break; sleep 0.1; done
+export DISPLAY=":$(cat "$work/display")"
 status=0
-xvfb-run -a dotnet test PokerSuite.sln 2>&1 | tee "$work/test.log" || status=$?
+dotnet test PokerSuite.sln 2>&1 | tee "$work/test.log" || status=$?
+kill $xvfb
 passed=$(grep -Eo 'Passed: +[0-9]+' "$work/test.log" | awk '{s+=$2} END {print s+0}')
 failed=$(grep -Eo 'Failed: +[0-9]+' "$work/test.log" | awk '{s+=$2} END {print s+0}')
 echo "$passed passed, $failed failed"
