@@ -204,8 +204,10 @@ namespace DalvoZo
 
 		private void ShowCopilot(string name)
 		{
-			// IsHM2 true: no stack bands (the pane sums all groups; a tourney summary hand has no big blind to band by).
-			CompiledStats s = CompiledPlayerStats.GetAllCompiledStats(held, true).Where(k => k.Key.PlayerName == name).Select(k => k.Value).Aggregate(new CompiledStats(), (a, b) => a + b);
+			// Tourney summaries are no played hands (and have no big blind to band stacks by).
+			IxreTro.Hands played = new IxreTro.Hands();
+			foreach (Hand h in Held().Where(h => !h.IsTourneySummary)) played.AddHand(h);
+			CompiledStats s = CompiledPlayerStats.GetAllCompiledStats(played, false).Where(k => k.Key.PlayerName == name).Select(k => k.Value).Aggregate(new CompiledStats(), (a, b) => a + b);
 			Func<int, int, string> pct = (n, d) => d == 0 ? "-" : (100m * n / d).ToString("0.0") + "% (" + n + "/" + d + ")";
 			string[] figures = { "Player: " + name, "Hands: " + s.TotalHands, "VPIP: " + pct(s.VPIPHands, s.TotalHands), "PFR: " + pct(s.PFRHands, s.TotalHands),
 				"3-Bet: " + pct(s.DidThreeBet, s.CouldThreeBet), "Flop C-Bet: " + pct(s.FlopContinuationBetMade, s.FlopContinuationBetPossible),
