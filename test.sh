@@ -5,7 +5,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 root=$(pwd)
-if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null; then
+if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v xauth >/dev/null; then
   apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-devel xvfb xauth
 fi
 pgbin=/usr/lib/postgresql/15/bin
@@ -32,17 +32,14 @@ export MONO_REGISTRY_PATH="$work/registry"
 key() { mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/$1"; echo "<values><value name=\"$2\" type=\"string\">$3</value></values>" > "$MONO_REGISTRY_PATH/LocalMachine/$1/values.xml"; }
 key "software/priderix software/beltelin" InstallationFolder "$work/beltelin"
 key software/pokertracker3 InstallDir "$work/pt3"
-export MONO_IOMAP=all XDG_CONFIG_HOME="$work/config"
+export LANG=C.UTF-8 MONO_IOMAP=all XDG_CONFIG_HOME="$work/config"
 
-# A private X display for the window tests; Xvfb writes the display number it took.
-Xvfb -displayfd 3 -screen 0 1366x800x24 -nolisten tcp 3>"$work/display" 2>/dev/null &
-xvfb=$!
-for i in $(seq 600); do [ -s "$work/display" ] && break; sleep 0.1; done
-export DISPLAY=":$(cat "$work/display")"
+# The window tests run on a private X display; xvfb-run picks a free display number and waits for
+# the server. Its log is printed when a test fails.
 status=0
-dotnet test PokerSuite.sln 2>&1 | tee "$work/test.log" || status=$?
-kill $xvfb
+xvfb-run -a -e "$work/xvfb.log" -s "-screen 0 1366x800x24" dotnet test PokerSuite.sln 2>&1 | tee "$work/test.log" || status=$?
 passed=$(grep -Eo 'Passed: +[0-9]+' "$work/test.log" | awk '{s+=$2} END {print s+0}')
 failed=$(grep -Eo 'Failed: +[0-9]+' "$work/test.log" | awk '{s+=$2} END {print s+0}')
+[ "$failed" -eq 0 ] || { echo "Xvfb log:"; cat "$work/xvfb.log"; }
 echo "$passed passed, $failed failed"
 [ "$status" -eq 0 ] && [ "$passed" -gt 0 ] && [ "$failed" -eq 0 ]
