@@ -25,9 +25,9 @@ sql -d PT3_2010_05_25_111141 -f stubs/hem/hem-schema.sql
 sql -d pt3 -f stubs/pt3/pt3-schema.sql -f tests/data/pt3/pt3-data.sql
 
 # PokerTracker 3's installation (its config file) and the two registry values TestA.Test4 reads.
-mkdir -p "$work/pt3/Data/Config" "$work/beltelin" "$work/config/Roaming/BelteLin/config"
+mkdir -p "$work/pt3/Data/Config" "$work/beltelin" "$work/config/Roaming/BelteLin/config" "$work/hh/stars" "$work/hh/tilt" "$work/hh/pacific"
 echo 'DisableFTPRushTableListDownload=True' > "$work/config/Roaming/BelteLin/config/Configuration.txt"
-printf '[Database]\r\nLocal.Default=Y\r\nLocal.Postgres.Server=127.0.0.1\r\nLocal.Postgres.Port=5432\r\nLocal.Postgres.Database=pt3\r\nLocal.Postgres.User=postgres\r\nLocal.Postgres.Password=password\r\n' > "$work/pt3/Data/Config/PokerTracker.cfg"
+printf '[Database]\r\nLocal.Default=Y\r\nLocal.Postgres.Server=127.0.0.1\r\nLocal.Postgres.Port=5432\r\nLocal.Postgres.Database=pt3\r\nLocal.Postgres.User=postgres\r\nLocal.Postgres.Password=password\r\n[Site.PokerStars]\r\nHandHistoryDirectory=%s\r\nPreferred.10=4\r\n[Site.FullTilt]\r\nHandHistoryDirectory=%s\r\nPreferred.6=2\r\n[Site.Pacific]\r\nHandHistoryDirectory=%s\r\nPreferred.6=5\r\n' "$work/hh/stars" "$work/hh/tilt" "$work/hh/pacific" > "$work/pt3/Data/Config/PokerTracker.cfg"
 export MONO_REGISTRY_PATH="$work/registry"
 key() { mkdir -p "$MONO_REGISTRY_PATH/LocalMachine/$1"; echo "<values><value name=\"$2\" type=\"string\">$3</value></values>" > "$MONO_REGISTRY_PATH/LocalMachine/$1/values.xml"; }
 key "software/priderix software/beltelin" InstallationFolder "$work/beltelin"

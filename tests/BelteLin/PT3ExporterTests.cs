@@ -34,23 +34,36 @@ namespace Tests.BelteLin
         }
 
         [Test]
-        public void ConversionWritesHandFilesAndHemPlayersAliasesNotes()
+        public void ConversionWritesHandFilesAndHemPlayersAliasesNotesAndSettings()
         {
+            File.Delete(Prefs.PrefsFile);
             TestA conversion = new TestA();
             conversion.Test4();
             string dir = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\PRIDERIX Software\BelteLin").GetValue("InstallationFolder") + "/PT3Conversion";
             StringAssert.Contains("#1002", File.ReadAllText(Path.Combine(dir, "pokerstars_1.txt")));
             StringAssert.Contains("#2003", File.ReadAllText(Path.Combine(dir, "full tilt_1.txt")));
-            // TestA gives the sites after Full Tilt its HEM id 1, so PokerStars' id depends on the site order.
-            int stars = conversion.isPlayerAlready("Bob", 0) > 0 ? 0 : 1;
-            int bob = conversion.isPlayerAlready("Bob", stars);
+            // HEM site ids: PokerStars 2, Full Tilt 1, Pacific 12; one name on two sites stays two players.
+            int bob = conversion.isPlayerAlready("Bob", 2);
             int bobby = conversion.isPlayerAlready("Bobby", -1);
             Assert.That(bob, Is.GreaterThan(0));
-            Assert.That(bobby, Is.GreaterThan(0));
             Assert.AreEqual(1, conversion.isPlayerAliasAlreadyMapped(bobby, bob));
             Assert.That(conversion.isPlayerAlready("Dave", 1), Is.GreaterThan(0));
-            int alice = conversion.isPlayerAlready("Alice", stars);
-            Assert.That(conversion.isPlayerNoteExist("Alice", stars, alice), Is.GreaterThan(0));
+            Assert.That(conversion.isPlayerAlready("Ann", 12), Is.GreaterThan(0));
+            Assert.That(conversion.isPlayerNoteExist("Alice", 2, conversion.isPlayerAlready("Alice", 2)), Is.GreaterThan(0));
+            int starsKing = conversion.isPlayerAlready("NitKing", 2), tiltKing = conversion.isPlayerAlready("NitKing", 1);
+            Assert.That(starsKing, Is.GreaterThan(0).And.Not.EqualTo(tiltKing));
+            using (NpgsqlConnection cn = conversion.getHEMConnection())
+            {
+                string note = (string)new NpgsqlCommand("SELECT note FROM hemplayernotes WHERE player_id = :value1", cn) { Parameters = { new NpgsqlParameter("value1", starsKing) } }.ExecuteScalar();
+                StringAssert.StartsWith("folds to 3-bets", note);
+                StringAssert.DoesNotContain("calls too wide", note);
+            }
+            // Every site's folders and seats in PokerTracker.cfg arrive in Configuration.txt and Prefs.txt.
+            string settings = File.ReadAllText(Configuration.ConfigurationFile);
+            foreach (string line in File.ReadAllLines(Cfg()).Where(l => l.StartsWith("HandHistoryDirectory=")))
+                StringAssert.Contains(line.Substring(21), settings);
+            Assert.IsTrue(File.Exists(Prefs.PrefsFile));
+            Assert.AreEqual(new[] { 3, 1, 4 }, new[] { Prefs.seat10m[0], Prefs.seat6m[2], Prefs.seat6m[7] });
         }
 
         [Test]
@@ -67,7 +80,6 @@ namespace Tests.BelteLin
         [Test]
         public void ConfigAddsSiteFoldersToAutoImportWithTheBackupFolder()
         {
-            Directory.CreateDirectory(Path.Combine(CommonFunctions.ApplicationPath(), "Importing", "Status"));
             string hands = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             string backup = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             ConfigFrom("[Import]\nMoveProcessedFilesDirectory=" + backup + "\n[Site.PokerStars]\nHandHistoryDirectory=" + hands + ";" + backup + ";/no/such/dir\n[Site.Party]\nHandHistoryDirectories=" + hands.ToUpper() + "\n");
@@ -113,7 +125,7 @@ namespace Tests.BelteLin
         public void CashHandsArePagedInHandOrder()
         {
             PT3Exporter exporter = Exporter();
-            CollectionAssert.AreEquivalent(new[] { PT3Site.PokerStars, PT3Site.FullTilt }, exporter.getSites());
+            CollectionAssert.AreEquivalent(new[] { PT3Site.PokerStars, PT3Site.FullTilt, PT3Site.Pacific }, exporter.getSites());
             HandHistory[] page = exporter.getCashHands(PT3Site.FullTilt, 1, 2);
             Assert.AreEqual(new[] { 1, 2 }, page.Select(h => h.handNumber).ToArray());
             StringAssert.Contains("#2002", page[0].data);
@@ -147,10 +159,9 @@ namespace Tests.BelteLin
         {
             PT3Exporter exporter = Exporter();
             Note[] notes = exporter.getNotes(PT3Site.PokerStars);
-            Assert.AreEqual(1, notes.Length);
-            Assert.AreEqual("Alice", notes[0].player_name);
-            Assert.AreEqual("Alice limps a lot", notes[0].note);
-            Assert.IsEmpty(exporter.getNotes(PT3Site.FullTilt));
+            Assert.AreEqual(2, notes.Length);
+            Assert.AreEqual("Alice limps a lot", notes.Single(n => n.player_name == "Alice").note);
+            Assert.AreEqual("calls too wide", exporter.getNotes(PT3Site.FullTilt).Single().note);
             TournamentSummary[] results = exporter.getTournamentSummaries(PT3Site.FullTilt).OrderBy(s => s.Finish).ToArray();
             Assert.AreEqual(new[] { "Carol", "Dave" }, results.Select(s => s.PlayerName).ToArray());
             Assert.AreEqual("123456789", results[0].TournamentNumber);

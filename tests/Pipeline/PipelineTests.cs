@@ -307,7 +307,6 @@ namespace Tests.Pipeline
         {
             string hands = File.ReadAllText(Data("party.txt"));
             string dir = Path.Combine(TestContext.CurrentContext.TestDirectory, "Importing", "Work Folder");
-            Directory.CreateDirectory(dir);
             foreach (string f in Directory.GetFiles(dir, "bigparty_*")) File.Delete(f);
             string big = Path.Combine(Path.GetTempPath(), "bigparty.txt");
             StringBuilder sb = new StringBuilder();
@@ -327,7 +326,6 @@ namespace Tests.Pipeline
         [Test]
         public void StatTriggersReportImportedStatsAgainstTheDefaultFile()
         {
-            Directory.CreateDirectory(Path.Combine(TestContext.CurrentContext.TestDirectory, "Config"));
             StatTriggersCollection coll = new StatTriggersCollection();
             coll.LoadStatTriggerFiles();
             Assert.AreEqual(1, coll.StatTriggerFiles.Count);

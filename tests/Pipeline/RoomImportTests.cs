@@ -129,7 +129,6 @@ namespace Tests.Pipeline
             int second = text.IndexOf("PokerStars Game #", 1);
             string newestFirst = text.Substring(second) + text.Substring(0, second);
             string dir = Path.Combine(TestContext.CurrentContext.TestDirectory, "Importing", "Work Folder");
-            Directory.CreateDirectory(dir);
             string big = Path.Combine(Path.GetTempPath(), "bigstars.txt"), small = Path.Combine(Path.GetTempPath(), "smallstars.txt");
             File.WriteAllText(big, string.Concat(Enumerable.Repeat(newestFirst, 2100000 / newestFirst.Length + 1)));
             File.WriteAllText(small, newestFirst);

@@ -135,8 +135,6 @@ namespace BelteLin.Importer.Test {
       int numHandsPerLog = 1000;
       string dataBin = "";
       string siteName = "";
-      // This value is later passed on as the HEM site id. It is 1 only for Full Tilt, and it stays
-      // 1 for the sites that come after it.
       int isFullTilt = 0;
 
       PT3Exporter exporter = (PT3Exporter) PokerProgramExporter.getExporter(ExportApplication.PT3, cfgPath, null); 
@@ -226,10 +224,10 @@ namespace BelteLin.Importer.Test {
         Player[] players = exporter.getPlayers(site);
         
         //import the players and aliases
-        importPlayersAndAliases(players, isFullTilt);
+        importPlayersAndAliases(players, (int) PT3SiteMapper.ToHEMSite(site));
           Note[] notes = exporter.getNotes(site);
           //import the player notes
-          importPlayerNotes(notes, isFullTilt);
+          importPlayerNotes(notes, (int) PT3SiteMapper.ToHEMSite(site));
       }
     }
 
