@@ -5,6 +5,9 @@ namespace IxreTro
 {
     public partial class Hands
     {
+        /// <summary>The hands of the file that were skipped because HandsToSkip holds their game number.</summary>
+        public int HandsAlreadyImported { get; private set; }
+
         /// <summary>
         /// Cuts the contents at every "||" alternative of SplitText, each chunk keeping its marker
         /// at the head (text before the first marker gets the first marker, as a header chunk),
@@ -54,7 +57,12 @@ namespace IxreTro
                     Hand hand = new Hand(SplitText == "<tr||<TR" ? "STARS_HTML_SUMMARY" + chunk : chunk, Filename, HandsToSkip, autoImport);
                     string standardized = hand.StandardizedHandString;
                     if (standardized == "SKIP_HAND")
+                    {
+                        // A chunk that parses without the skip list is a hand the list skipped; the rest are no hands.
+                        if (HandsToSkip.Count > 0 && SiteParsers.ParseHand(hand.HandString, Filename, new List<string>()) != "SKIP_HAND")
+                            HandsAlreadyImported++;
                         continue;
+                    }
                     if (standardized == "INVALID_GAME")
                         handsFromInvalidGames++;
                     else if (standardized == "" || standardized == "Parsing Error")

@@ -20,6 +20,7 @@ namespace DalvoZo.Tests
 		static string Data(string dir, string name) { return Path.Combine(TestContext.CurrentContext.TestDirectory, "data", dir, name); }
 		T Field<T>(string name) { return (T)typeof(APCMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main); }
 		void Click(string handler, EventArgs e = null) { typeof(APCMain).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { main, e ?? EventArgs.Empty }); }
+		static void Raise(Control c, string method, EventArgs e) { typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e }); }
 		void Import(params string[] files) { APCMain.OpenFiles = () => files; Click("importHandHistoryButton_Click"); }
 		DataGridViewRow Player(string name) { return Field<DataGridView>("playersGrid").Rows.Cast<DataGridViewRow>().SingleOrDefault(r => (string)r.Cells[0].Value == name); }
 		string Viewer() { return form.OwnedForms.Single().Controls[0].Text; }
@@ -63,6 +64,9 @@ namespace DalvoZo.Tests
 		public void GoToHandAndPreviewReplayerShowTheStreetsAndActionsInOrder()
 		{
 			Import(Data("Pipeline", "party.txt"));
+			APCMain.Ask = prompt => "";
+			Click("goToHandButton_Click");
+			Assert.AreEqual(1, said.Count);
 			APCMain.Ask = prompt => "9999";
 			Click("goToHandButton_Click");
 			Assert.AreEqual("No hand matches game number 9999.", said.Last());
@@ -76,6 +80,31 @@ namespace DalvoZo.Tests
 			string text = Viewer();
 			CollectionAssert.IsOrdered(steps.Select(s => text.IndexOf(s)));
 			Assert.IsFalse(steps.Any(s => text.IndexOf(s) < 0));
+		}
+
+		[Test]
+		public void ImportingFilesAgainAddsNoHandsAndSaysTheyWereAlreadyImported()
+		{
+			Func<object[]> counts = () => Field<DataGridView>("playersGrid").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[2].Value).ToArray();
+			Import(Data("Pipeline", "party.txt"), Data("Pipeline", "cake.txt"));
+			object[] before = counts();
+			Import(Data("Pipeline", "party.txt"), Data("Pipeline", "cake.txt"));
+			CollectionAssert.AreEqual(before, counts());
+			StringAssert.Contains("party.txt: 0 hands imported, 1 could not be parsed, 1 incomplete, 4 already imported", said.Last());
+			StringAssert.Contains("cake.txt: 0 hands imported", said.Last());
+		}
+
+		[Test]
+		public void F5OnTheMenuBarAfterAClickOnItRefreshesThePlayersGrid()
+		{
+			Import(Data("Pipeline", "party.txt"));
+			DataGridView grid = Field<DataGridView>("playersGrid");
+			grid.Rows.Clear();
+			Control bar = Field<Control>("menuBar");
+			Raise(bar, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 600, 5, 0));
+			Assert.IsTrue(bar.Focused);
+			Raise(bar, "OnKeyDown", new KeyEventArgs(Keys.F5));
+			Assert.AreEqual(6, grid.Rows.Count);
 		}
 
 		[Test]

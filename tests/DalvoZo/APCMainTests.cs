@@ -23,6 +23,7 @@ namespace DalvoZo.Tests
 				Application.DoEvents();
 				APCMain main = form.Controls.OfType<APCMain>().Single();
 				Assert.AreEqual(main.ClientSize, form.ClientSize);
+				Assert.AreEqual(FormBorderStyle.Sizable, form.FormBorderStyle);
 
 				var tabs = All(main).OfType<DevComponents.DotNetBar.TabControl>().Single();
 				Assert.AreEqual("Players", tabs.Tabs[tabs.SelectedTabIndex].Text);

@@ -231,6 +231,7 @@ namespace DalvoZo
 		private void goToHandButton_Click(object sender, EventArgs e)
 		{
 			string number = Ask("Game number:");
+			if (number == "") return;
 			Hand hand = Held().FirstOrDefault(h => h.GameNumber == number);
 			if (hand == null) Say("No hand matches game number " + number + ".");
 			else ShowHand(hand);
@@ -241,15 +242,15 @@ namespace DalvoZo
 			string report = "";
 			foreach (string file in OpenFiles())
 			{
-				IxreTro.Hands hands = new IxreTro.Hands(file, false);
+				IxreTro.Hands hands = new IxreTro.Hands(file, Held().Select(h => h.GameNumber).ToList(), false);
 				for (int i = 0; i < hands.HandCount; i++)
 				{
 					hands[i].Filename_ID = sessions;
 					held.AddHand(hands[i]);
 				}
 				sessions++;
-				report += Path.GetFileName(file) + ": " + (hands.HandCount == 0 ? "not a hand history, nothing imported" : hands.HandCount + " hands imported, "
-					+ hands.HandsThatCouldNotBeParsed + " could not be parsed, " + hands.HandsThatWereIncomplete + " incomplete") + "\r\n";
+				report += Path.GetFileName(file) + ": " + (hands.HandCount + hands.HandsAlreadyImported == 0 ? "not a hand history, nothing imported" : hands.HandCount + " hands imported, "
+					+ hands.HandsThatCouldNotBeParsed + " could not be parsed, " + hands.HandsThatWereIncomplete + " incomplete, " + hands.HandsAlreadyImported + " already imported") + "\r\n";
 			}
 			if (report == "") return;
 			FillGrids();

@@ -14,12 +14,12 @@ namespace DalvoZo
 		}
 
 		/// <summary>
-		/// The main window: borderless, of APCMain's size and title, holding one APCMain that fills it.
+		/// The main window: the system's frame, of APCMain's size and title, holding one APCMain that fills it.
 		/// </summary>
 		public static Form CreateMainForm()
 		{
 			APCMain main = new APCMain();
-			Form form = new Form { FormBorderStyle = FormBorderStyle.None, ClientSize = main.ClientSize, Text = main.Text, StartPosition = FormStartPosition.CenterScreen };
+			Form form = new Form { FormBorderStyle = FormBorderStyle.Sizable, ClientSize = main.ClientSize, Text = main.Text, StartPosition = FormStartPosition.CenterScreen };
 			main.Dock = DockStyle.Fill;
 			form.Controls.Add(main);
 			return form;
