@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 
 namespace IxreTro
@@ -77,7 +78,7 @@ namespace IxreTro
             if (Hand.Contains("Tournament Summary ")) return Summary(lines);
 
             int h = Array.FindIndex(lines, l => l.Contains(" Game #"));
-            if (h < 0 || !Hand.Contains("*** SUMMARY ***")) return "SKIP_HAND";
+            if (h < 0) return "SKIP_HAND";
             Match m = Header.Match(lines[h]);
             if (!m.Success || SetGame(m.Groups["game"].Value) != null) return "INVALID_GAME";
 
@@ -151,6 +152,7 @@ namespace IxreTro
                 }
                 else Act(line);
             }
+            if (HD.IsTourney) HD.TourneySize = System.Convert.ToInt16(playersAtSeats.Values.Sum(p => p.StackSize) / 1500);
             return null;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
@@ -36,9 +37,6 @@ namespace IxreTro
 
     protected override string Import()
     {
-      if (!Hand.Contains("*** SUMMARY ***"))
-        return "SKIP_HAND";
-
       HD.SiteName = siteName;
       HD.TourneyType = "";
       bool summary = false;
@@ -79,8 +77,9 @@ namespace IxreTro
         }
         else if (line.StartsWith("*** "))
         {
-          foreach (string name in new List<string>(playerPutInThisStreet.Keys))
-            playerPutInThisStreet[name] = 0;
+          if (!line.StartsWith("*** HOLE CARDS ***"))
+            foreach (string name in new List<string>(playerPutInThisStreet.Keys))
+              playerPutInThisStreet[name] = 0;
           if (line.StartsWith("*** HOLE CARDS ***"))
             Add(null, "DealingDownCards", 0, null);
           else if (line.StartsWith("*** FLOP ***"))
@@ -116,6 +115,7 @@ namespace IxreTro
       {
         HD.TourneyTables = 1;
         HD.TourneySpeed = 2;
+        HD.TourneySize = System.Convert.ToInt16(playersAtSeats.Values.Sum(s => s.StackSize) / 1500);
       }
       return null;
     }

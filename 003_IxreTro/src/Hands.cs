@@ -1155,23 +1155,23 @@ namespace IxreTro
                         sr.Close();
 
 
-                        // If there is more than one session element, the text is split per session
-                        // instead of per game.
+                        // XML in session elements is split at each session and each game;
+                        // ProcessFileOrPart puts a session's header in front of each of its games.
                         if (SplitText == "<game gamecode||GAME #")
                         {
-                            if (contents.IndexOf("<session sessioncode", contents.IndexOf("<session sessioncode") + 1) > 0)
+                            if (contents.Contains("<session sessioncode"))
                             {
-                                SplitText = "<session sessioncode=";
+                                SplitText = "<session sessioncode=||<game gamecode";
                             }
                         }
                         else if (SplitText == "<HAND time=||EverestPoker Game #")
                         {
 
-                            // Everest files are split per session only when there are several
-                            // sessions and none has an unknown action line.
-                            if (contents.IndexOf("<SESSION time=", contents.IndexOf("<SESSION time=") + 1) > 0 && !contents.Contains("UNKNOWN ACTION - GAME #"))
+                            // Everest XML is split the same way when it has sessions and no
+                            // unknown action line.
+                            if (contents.Contains("<SESSION time=") && !contents.Contains("UNKNOWN ACTION - GAME #"))
                             {
-                                SplitText = "<SESSION ";
+                                SplitText = "<SESSION ||<HAND time=";
 
                             }
                         }

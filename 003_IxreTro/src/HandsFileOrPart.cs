@@ -8,7 +8,9 @@ namespace IxreTro
         /// <summary>
         /// Cuts the contents at every "||" alternative of SplitText, each chunk keeping its marker
         /// at the head (text before the first marker gets the first marker, as a header chunk),
-        /// parses each chunk into a Hand and adds the completed ones; the rest are counted.
+        /// parses each chunk into a Hand and adds the completed ones; the rest are counted. When the
+        /// first marker starts a session (iPoker and Everest XML), a chunk at it is no hand but the
+        /// session's header, put in front of each game after it.
         /// </summary>
         private void ProcessFileOrPart(string Filename, string SplitText, string contents, List<string> HandsToSkip)
         {
@@ -47,11 +49,13 @@ namespace IxreTro
             if (invertedOrder)
                 chunks.Reverse();
 
+            string session = "";
             foreach (string chunk in chunks)
             {
+                if (startMarker.ToLower().StartsWith("<session ") && chunk.StartsWith(startMarker)) { session = chunk; continue; }
                 try
                 {
-                    Hand hand = new Hand(SplitText == "<tr||<TR" ? "STARS_HTML_SUMMARY" + chunk : chunk, Filename, HandsToSkip, autoImport);
+                    Hand hand = new Hand(SplitText == "<tr||<TR" ? "STARS_HTML_SUMMARY" + chunk : session + chunk, Filename, HandsToSkip, autoImport);
                     string standardized = hand.StandardizedHandString;
                     if (standardized == "SKIP_HAND")
                         continue;

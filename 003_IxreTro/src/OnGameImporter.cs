@@ -187,8 +187,10 @@ namespace IxreTro
                     NewStreet("DealingTurn", Cards(Line).Replace(",", ""));
                 else if (Line.StartsWith("--- Dealing river ["))
                     NewStreet("DealingRiver", Cards(Line).Replace(",", ""));
-                else if (Line.StartsWith("Pot: ") && Line.Contains("Rake "))
+                else if ((Line.StartsWith("Pot: ") && Line.Contains("Rake ")) || Line.StartsWith("Rake taken: "))
                     HD.RakeAmount = Num(Regex.Match(Line, @"Rake \D*([\d.,]+)").Groups[1].Value);
+                else if (Line.Contains(" won by "))
+                    ParseLine(Regex.Replace(Line, @"^.* won by (.+) \((.+)\)$", "$1 won $2"));
                 else
                     ParseLine(Line.Replace(" and is all-in", ""));
             }

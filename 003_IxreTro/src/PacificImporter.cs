@@ -146,7 +146,7 @@ namespace IxreTro
                 else if (Line.StartsWith("** Dealing "))
                 {
                     EndStreet();
-                    Add(null, Line.Contains("flop") ? "DealingFlop" : Line.Contains("turn") ? "DealingTurn" : "DealingRiver", 0, Cards(Line));
+                    Add(null, Line.ToLower().Contains("flop") ? "DealingFlop" : Line.ToLower().Contains("turn") ? "DealingTurn" : "DealingRiver", 0, Cards(Line));
                 }
                 else if (Line.StartsWith("** "))
                     EndStreet();

@@ -143,10 +143,10 @@ You finished in 1st place
         }
 
         [Test]
-        public void CutHandIsSkippedAndOtherGameInvalid()
+        public void CutHandIsParsedAndOtherGameInvalid()
         {
             string head = "Full Tilt Poker Game #1: Table Kiln - $1/$2 - {0} - 19:28:57 ET - 2011/08/01\nSeat 1: Alice ($25)\n";
-            Assert.AreEqual("SKIP_HAND", FullTiltImporter.ProcessHand(string.Format(head, "No Limit Hold'em"), "ft.txt"));
+            StringAssert.StartsWith("<?xml", FullTiltImporter.ProcessHand(string.Format(head, "No Limit Hold'em"), "ft.txt"));
             Assert.AreEqual("INVALID_GAME", FullTiltImporter.ProcessHand(string.Format(head, "Limit Razz") + "*** SUMMARY ***\n", "ft.txt"));
         }
     }

@@ -134,7 +134,7 @@ Seat 3: Carl (big blind) folded before Flop
         [Test]
         public void ProcessHand_IncompleteAndPlayMoneyHands()
         {
-            Assert.AreEqual("SKIP_HAND", PokerStarsImporter.ProcessHand(CashHand.Substring(0, CashHand.IndexOf("*** SUMMARY")), "x.txt"));
+            StringAssert.StartsWith("<?xml", PokerStarsImporter.ProcessHand(CashHand.Substring(0, CashHand.IndexOf("*** SUMMARY")), "x.txt"));
             Assert.AreEqual("INVALID_GAME", PokerStarsImporter.ProcessHand(CashHand.Replace("$", ""), "x.txt"));
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using IxreTro;
 using NUnit.Framework;
 
@@ -11,6 +12,15 @@ namespace Tests.Pipeline
     public class MoreRoomImportTests
     {
         static string Data(string name) { return Path.Combine(TestContext.CurrentContext.TestDirectory, "data", "Rooms", name); }
+
+        static Hands Import(string text)
+        {
+            string file = Path.Combine(Path.GetTempPath(), "rooms_text.txt");
+            File.WriteAllText(file, text);
+            Hands H = new Hands(file, false);
+            File.Delete(file);
+            return H;
+        }
 
         [OneTimeSetUp]
         public void Setup() { Configuration.DisableFTPRushTableListDownload = true; }
@@ -53,6 +63,69 @@ namespace Tests.Pipeline
             Assert.AreEqual(DateTime.Parse(end), t.LastHandTimeStamp);
             Assert.AreEqual(new[] { 1, winnings }, new[] { t.TourneyPlayers["Ann"].StatedFinishPosition, t.TourneyPlayers["Ann"].StatedWinnings });
             Assert.AreEqual(new[] { 3, 0 }, new[] { t.TourneyPlayers["Cy"].StatedFinishPosition, t.TourneyPlayers["Cy"].StatedWinnings });
+        }
+
+        // The blinds belong to the preflop street: Hero's "raises 5700 to 6000" over his big blind of 100 puts in 5900.
+        [Test]
+        public void BlindWhoRaisesPaysTheBlindOnce()
+        {
+            Assert.AreEqual(4550, new Hands(Data("stars_sng.txt"), false)[0].Players["Hero"].NetAmountWon);
+        }
+
+        // Each game is parsed with its own session's header (table, game type) in front of it; a header alone is no hand.
+        [TestCase("ipoker_session.xml", "5001,5002,5003", "Rome,Rome,Rome", "09:00:00,09:01:00,09:02:00")]
+        [TestCase("ipoker_sessions.xml", "6001,6002,6003,6004", "Rome,Rome,Oslo,Oslo", "10:00:00,10:01:00,10:00:30,10:01:30")]
+        [TestCase("everest.xml", "7001,7002,7003", "Monaco,Monaco,Nice", "11:00:00,11:01:00,11:00:30")]
+        public void EveryGameOfEverySessionIsImported(string file, string numbers, string tables, string times)
+        {
+            Hands H = new Hands(Data(file), false);
+
+            Assert.AreEqual(0, H.HandsThatCouldNotBeParsed);
+            Assert.AreEqual(numbers, string.Join(",", H.ImportedHandedNumbers));
+            Assert.AreEqual(tables, string.Join(",", Enumerable.Range(0, H.HandCount).Select(i => H[i].TableName)));
+            Assert.AreEqual(times, string.Join(",", Enumerable.Range(0, H.HandCount).Select(i => H[i].StartDate.ToString("HH:mm:ss"))));
+        }
+
+        // A hand cut off before its summary has no win: it is counted as incomplete.
+        [TestCase("stars.txt")]
+        [TestCase("fulltilt.txt")]
+        public void HandCutBeforeItsSummaryIsIncomplete(string file)
+        {
+            string text = File.ReadAllText(Data(file));
+            Hands H = Import(text.Substring(0, text.IndexOf("*** RIVER")));
+
+            Assert.AreEqual(new[] { 0, 0, 1 }, new[] { H.HandCount, H.HandsThatCouldNotBeParsed, H.HandsThatWereIncomplete });
+        }
+
+        // Nine players seated 13500 chips between them: a 9-player sit-and-go, whose all-in the ICM trainer reads.
+        [TestCase("stars_sng.txt")]
+        [TestCase("fulltilt_sng.txt")]
+        public void SitAndGoSizeIsEstimatedFromTheChipsSeated(string file)
+        {
+            Hand h = new Hands(Data(file), false)[0];
+
+            Assert.AreEqual(9, h.TourneySize);
+            Assert.AreNotEqual("", h.SngUpdateAllInEV(false));
+        }
+
+        // The history text's summary: "Main pot: $8.55 won by Hero ($8.55)" and "Rake taken: $0.45".
+        [Test]
+        public void OnGameHistoryTextIsWonByTheNamedPlayer()
+        {
+            Hands H = new Hands(Data("ongame_history.txt"), false);
+
+            Assert.AreEqual(1, H.HandCount);
+            Assert.AreEqual(4.05m, H[0].Players["Hero"].NetAmountWon);
+            Assert.AreEqual(0.45m, H[0].RakeAmount);
+        }
+
+        // Betfair writes "** Dealing Flop ** [ 9c, Ts, Jc ]".
+        [Test]
+        public void BetfairStreetsInCapitalsKeepTheBoard()
+        {
+            Hand h = Import(File.ReadAllText(Data("betfair.txt")).Replace("Dealing the f", "Dealing F").Replace("Dealing the t", "Dealing T").Replace("Dealing the r", "Dealing R"))[0];
+
+            Assert.AreEqual("9cTsJc2h5s", h.GetFlopCardString + h.GetTurnCardString + h.GetRiverCardString);
         }
     }
 }
