@@ -249,7 +249,7 @@ namespace DalvoZo
 					held.AddHand(hands[i]);
 				}
 				sessions++;
-				report += Path.GetFileName(file) + ": " + (hands.HandCount + hands.HandsAlreadyImported == 0 ? "not a hand history, nothing imported" : hands.HandCount + " hands imported, "
+				report += Path.GetFileName(file) + ": " + (hands.HandCount + hands.HandsAlreadyImported + hands.HandsThatWereIncomplete == 0 ? "not a hand history, nothing imported" : hands.HandCount + " hands imported, "
 					+ hands.HandsThatCouldNotBeParsed + " could not be parsed, " + hands.HandsThatWereIncomplete + " incomplete, " + hands.HandsAlreadyImported + " already imported") + "\r\n";
 			}
 			if (report == "") return;
