@@ -77,19 +77,22 @@ namespace IxreTro
         }
         else if (line.StartsWith("*** "))
         {
-          if (!line.StartsWith("*** HOLE CARDS ***"))
-            foreach (string name in new List<string>(playerPutInThisStreet.Keys))
-              playerPutInThisStreet[name] = 0;
+          // The blinds belong to the preflop street; only the later streets start a new total.
           if (line.StartsWith("*** HOLE CARDS ***"))
             Add(null, "DealingDownCards", 0, null);
-          else if (line.StartsWith("*** FLOP ***"))
-            Add(null, "DealingFlop", 0, Cards(line));
-          else if (line.StartsWith("*** TURN ***"))
-            Add(null, "DealingTurn", 0, Cards(line));
-          else if (line.StartsWith("*** RIVER ***"))
-            Add(null, "DealingRiver", 0, Cards(line));
-          else if (line.StartsWith("*** SUMMARY ***"))
-            summary = true;
+          else
+          {
+            foreach (string name in new List<string>(playerPutInThisStreet.Keys))
+              playerPutInThisStreet[name] = 0;
+            if (line.StartsWith("*** FLOP ***"))
+              Add(null, "DealingFlop", 0, Cards(line));
+            else if (line.StartsWith("*** TURN ***"))
+              Add(null, "DealingTurn", 0, Cards(line));
+            else if (line.StartsWith("*** RIVER ***"))
+              Add(null, "DealingRiver", 0, Cards(line));
+            else if (line.StartsWith("*** SUMMARY ***"))
+              summary = true;
+          }
         }
         else if (line.StartsWith("Dealt to ") && line.Contains(" ["))
           Add(CommonFunctions.GetBetween(line, "Dealt to ", " [", false), "HeroCards", 0, Cards(line));

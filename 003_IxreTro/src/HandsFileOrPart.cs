@@ -53,9 +53,10 @@ namespace IxreTro
                 chunks.Reverse();
 
             string session = "";
+            bool sessions = startMarker.ToLower().StartsWith("<session ");
             foreach (string chunk in chunks)
             {
-                if (startMarker.ToLower().StartsWith("<session ") && chunk.StartsWith(startMarker)) { session = chunk; continue; }
+                if (sessions && chunk.StartsWith(startMarker)) { session = chunk; continue; }
                 try
                 {
                     Hand hand = new Hand(SplitText == "<tr||<TR" ? "STARS_HTML_SUMMARY" + chunk : session + chunk, Filename, HandsToSkip, autoImport);
