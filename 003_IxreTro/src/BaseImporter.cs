@@ -125,6 +125,19 @@ namespace IxreTro
       return Result.ToString();
     }
 
+    /// <summary>
+    /// Adds one line of the hand to details.
+    /// </summary>
+    protected void Line(string name, string action, decimal amount, string cards)
+    {
+      DetailLine d = new DetailLine();
+      d.PlayerName = name;
+      d.Action = action;
+      d.Amount = amount;
+      d.Cards = cards;
+      details.Add(d);
+    }
+
     #region Internal Structures
 
     /// <summary>

@@ -251,20 +251,10 @@ namespace IxreTro
             if (live) playerPutInThisStreet[name] += amount;
         }
 
-        private void Line(string name, string action, decimal amount, string cards)
-        {
-            DetailLine d = new DetailLine();
-            d.PlayerName = name;
-            d.Action = action;
-            d.Amount = amount;
-            d.Cards = cards;
-            details.Add(d);
-        }
-
         /// <summary>
         /// The first number in the text, with thousands commas and currency signs dropped: "$1,500.25, and is all in" gives 1500.25.
         /// </summary>
-        private static decimal Amount(string text)
+        internal static decimal Amount(string text)
         {
             return decimal.Parse(Regex.Match(text, @"\d[\d,]*(\.\d+)?").Value.Replace(",", ""), CultureInfo.InvariantCulture);
         }
@@ -272,7 +262,7 @@ namespace IxreTro
         /// <summary>
         /// The cards in the last brackets of the line without spaces: "*** TURN *** [2c 7d Js] [Qh]" gives "Qh".
         /// </summary>
-        private static string Cards(string line)
+        internal static string Cards(string line)
         {
             int open = line.LastIndexOf('[');
             return line.Substring(open + 1, line.LastIndexOf(']') - open - 1).Replace(" ", "");

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
+// Amount and Cards read the text as Full Tilt's do.
+using static IxreTro.FullTiltImporter;
 
 namespace IxreTro
 {
@@ -223,33 +225,6 @@ namespace IxreTro
         {
             Line(name, action, amount, null);
             if (live) playerPutInThisStreet[name] += amount;
-        }
-
-        private void Line(string name, string action, decimal amount, string cards)
-        {
-            DetailLine d = new DetailLine();
-            d.PlayerName = name;
-            d.Action = action;
-            d.Amount = amount;
-            d.Cards = cards;
-            details.Add(d);
-        }
-
-        /// <summary>
-        /// The first number in the text: "0.06€ and is all-in" gives 0.06.
-        /// </summary>
-        private static decimal Amount(string text)
-        {
-            return decimal.Parse(Regex.Match(text, @"\d[\d,]*(\.\d+)?").Value.Replace(",", ""), CultureInfo.InvariantCulture);
-        }
-
-        /// <summary>
-        /// The cards in the last brackets of the line without spaces: "*** TURN *** [2c 7d Js][Qh]" gives "Qh".
-        /// </summary>
-        private static string Cards(string line)
-        {
-            int open = line.LastIndexOf('[');
-            return line.Substring(open + 1, line.LastIndexOf(']') - open - 1).Replace(" ", "");
         }
     }
 }
