@@ -128,7 +128,7 @@ namespace IxreTro
     /// <summary>
     /// Adds one line of the hand to details.
     /// </summary>
-    protected void Line(string name, string action, decimal amount, string cards)
+    protected void Add(string name, string action, decimal amount, string cards)
     {
       DetailLine d = new DetailLine();
       d.PlayerName = name;

@@ -169,10 +169,5 @@ namespace IxreTro
             else if (Action.StartsWith("Hand result"))
                 Add(Player, "Wins", Amount(Action), null);
         }
-
-        private void Add(string PlayerName, string Action, decimal Amount, string Cards)
-        {
-            details.Add(new DetailLine { PlayerName = PlayerName, Action = Action, Amount = Amount, Cards = Cards });
-        }
     }
 }

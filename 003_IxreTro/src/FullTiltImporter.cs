@@ -126,10 +126,10 @@ namespace IxreTro
                 {
                     if (line.Contains("| Rake ")) HD.RakeAmount = Amount(CommonFunctions.GetBetween(line, "| Rake ", "", false));
                     else if (line.StartsWith("Seat ") && line.Contains(" mucked ["))
-                        Line(playersAtSeats[int.Parse(CommonFunctions.GetBetween(line, "Seat ", ":", false))].PlayerName, "Mucks", 0, Cards(line));
+                        Add(playersAtSeats[int.Parse(CommonFunctions.GetBetween(line, "Seat ", ":", false))].PlayerName, "Mucks", 0, Cards(line));
                 }
                 else if (line.StartsWith("*** SUMMARY ***")) summary = true;
-                else if (line.StartsWith("*** HOLE CARDS ***")) Line(null, "DealingDownCards", 0, null);
+                else if (line.StartsWith("*** HOLE CARDS ***")) Add(null, "DealingDownCards", 0, null);
                 else if (line.StartsWith("*** FLOP ***")) Street("DealingFlop", line);
                 else if (line.StartsWith("*** TURN ***")) Street("DealingTurn", line);
                 else if (line.StartsWith("*** RIVER ***")) Street("DealingRiver", line);
@@ -144,7 +144,7 @@ namespace IxreTro
                     playerPutInThisStreet[seat.PlayerName] = 0;
                 }
                 else if (line.StartsWith("The button is in seat #")) HD.ButtonSeat = int.Parse(line.Substring(23));
-                else if (line.StartsWith("Dealt to ")) Line(Who(line.Substring(9)), "HeroCards", 0, Cards(line));
+                else if (line.StartsWith("Dealt to ")) Add(Who(line.Substring(9)), "HeroCards", 0, Cards(line));
                 else if (line.StartsWith("Uncalled bet of "))
                 {
                     string name = CommonFunctions.GetBetween(line, " returned to ", "", false);
@@ -177,17 +177,17 @@ namespace IxreTro
             string name = Who(line);
             if (name == null) return;
             string rest = line.Substring(name.Length + 1);
-            if (rest == "folds") Line(name, "Folds", 0, null);
-            else if (rest == "checks") Line(name, "Checks", 0, null);
+            if (rest == "folds") Add(name, "Folds", 0, null);
+            else if (rest == "checks") Add(name, "Checks", 0, null);
             else if (rest.StartsWith("calls ")) Put(name, "Calls", Amount(rest), true);
             else if (rest.StartsWith("bets ")) Put(name, "Bets", Amount(rest), true);
             else if (rest.StartsWith("raises to ")) Put(name, "Raises", Amount(rest) - playerPutInThisStreet[name], true);
             else if (rest.StartsWith("antes ")) Put(name, "PostedAnte", Amount(rest), false);
             else if (rest.StartsWith("posts "))
                 Put(name, rest.Contains(" dead ") ? "PostedDead" : rest.Contains("small blind") ? "PostedSB" : rest.Contains("big blind") ? "PostedBB" : "PostedBlind", Amount(rest), !rest.Contains(" dead "));
-            else if (rest.StartsWith("shows [")) Line(name, "Shows", 0, Cards(rest));
+            else if (rest.StartsWith("shows [")) Add(name, "Shows", 0, Cards(rest));
             else if ((rest.StartsWith("wins the ") || rest.StartsWith("ties for the ")) && rest.Contains(" pot"))
-                Line(name, "Wins", Amount(CommonFunctions.GetBetween(rest, "(", ")", false)), null);
+                Add(name, "Wins", Amount(CommonFunctions.GetBetween(rest, "(", ")", false)), null);
         }
 
         /// <summary>
@@ -216,8 +216,8 @@ namespace IxreTro
             {
                 Match p = Regex.Match(line.Trim(), @"^(\d+): (.+?)(?: \([^)]*\))?(?:, (.*))?$");
                 if (!p.Success) continue;
-                Line(p.Groups[2].Value, "TourneyFinished", int.Parse(p.Groups[1].Value), null);
-                if (Regex.IsMatch(p.Groups[3].Value, @"^[$€£]?[\d,.]+$")) Line(p.Groups[2].Value, "TourneyWinnings", Amount(p.Groups[3].Value), null);
+                Add(p.Groups[2].Value, "TourneyFinished", int.Parse(p.Groups[1].Value), null);
+                if (Regex.IsMatch(p.Groups[3].Value, @"^[$€£]?[\d,.]+$")) Add(p.Groups[2].Value, "TourneyWinnings", Amount(p.Groups[3].Value), null);
             }
             string date = HD.HandDate.ToString("MMM dd,yyyy HH:mm:ss");
             return Convert().Replace("<HandDetails ", "<HandDetails IsSummary=\"true\" ")
@@ -238,7 +238,7 @@ namespace IxreTro
         private void Street(string action, string line)
         {
             foreach (string name in new List<string>(playerPutInThisStreet.Keys)) playerPutInThisStreet[name] = 0;
-            Line(null, action, 0, Cards(line));
+            Add(null, action, 0, Cards(line));
         }
 
         /// <summary>
@@ -247,7 +247,7 @@ namespace IxreTro
         /// </summary>
         private void Put(string name, string action, decimal amount, bool live)
         {
-            Line(name, action, Math.Abs(amount), null);
+            Add(name, action, Math.Abs(amount), null);
             if (live) playerPutInThisStreet[name] += amount;
         }
 

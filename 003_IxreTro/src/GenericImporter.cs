@@ -61,7 +61,7 @@ namespace IxreTro
         else if (summary)
         {
           if ((m = Regex.Match(line, @"^Seat \d+: (.+?)(?: \([^()]*\))? mucked \[")).Success)
-            Line(m.Groups[1].Value, "Mucks", 0, Cards(line));
+            Add(m.Groups[1].Value, "Mucks", 0, Cards(line));
         }
         else if (line.StartsWith("Seat ") && line.Contains(" in chips"))
         {
@@ -79,32 +79,32 @@ namespace IxreTro
         {
           // The blinds belong to the preflop street; only the later streets start a new total.
           if (line.StartsWith("*** HOLE CARDS ***"))
-            Line(null, "DealingDownCards", 0, null);
+            Add(null, "DealingDownCards", 0, null);
           else
           {
             foreach (string name in new List<string>(playerPutInThisStreet.Keys))
               playerPutInThisStreet[name] = 0;
             if (line.StartsWith("*** FLOP ***"))
-              Line(null, "DealingFlop", 0, Cards(line));
+              Add(null, "DealingFlop", 0, Cards(line));
             else if (line.StartsWith("*** TURN ***"))
-              Line(null, "DealingTurn", 0, Cards(line));
+              Add(null, "DealingTurn", 0, Cards(line));
             else if (line.StartsWith("*** RIVER ***"))
-              Line(null, "DealingRiver", 0, Cards(line));
+              Add(null, "DealingRiver", 0, Cards(line));
             else if (line.StartsWith("*** SUMMARY ***"))
               summary = true;
           }
         }
         else if (line.StartsWith("Dealt to ") && line.Contains(" ["))
-          Line(CommonFunctions.GetBetween(line, "Dealt to ", " [", false), "HeroCards", 0, Cards(line));
+          Add(CommonFunctions.GetBetween(line, "Dealt to ", " [", false), "HeroCards", 0, Cards(line));
         else if (line.StartsWith("Uncalled bet (") && line.Contains(" returned to "))
           Put(line.Substring(line.IndexOf(" returned to ") + 13), "Returned", -Amount(line));
         else if ((m = Regex.Match(line, "^(.+?) collected (.+) from ")).Success)
-          Line(m.Groups[1].Value, "Wins", Amount(m.Groups[2].Value), null);
+          Add(m.Groups[1].Value, "Wins", Amount(m.Groups[2].Value), null);
         else if ((m = Regex.Match(line, "^(.+?) (finished the tournament in (\\d+)|wins the tournament)(.*)$")).Success)
         {
-          Line(m.Groups[1].Value, "TourneyFinished", m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : 1, null);
+          Add(m.Groups[1].Value, "TourneyFinished", m.Groups[3].Success ? int.Parse(m.Groups[3].Value) : 1, null);
           if (m.Groups[4].Value.Contains(" receive"))
-            Line(m.Groups[1].Value, "TourneyWinnings", Amount(m.Groups[4].Value.Substring(m.Groups[4].Value.IndexOf(" receive"))), null);
+            Add(m.Groups[1].Value, "TourneyWinnings", Amount(m.Groups[4].Value.Substring(m.Groups[4].Value.IndexOf(" receive"))), null);
         }
         else if ((m = ActionRegex.Match(line)).Success && playerPutInThisHand.ContainsKey(m.Groups[1].Value))
           ReadAction(m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Value);
@@ -177,11 +177,11 @@ namespace IxreTro
     private void ReadAction(string player, string action, string rest)
     {
       if (action == "folds")
-        Line(player, "Folds", 0, null);
+        Add(player, "Folds", 0, null);
       else if (action == "checks")
-        Line(player, "Checks", 0, null);
+        Add(player, "Checks", 0, null);
       else if (action == "shows")
-        Line(player, "Shows", 0, Cards(rest));
+        Add(player, "Shows", 0, Cards(rest));
       else if (action == "calls")
         Put(player, "Calls", Amount(rest));
       else if (action == "bets")
@@ -197,13 +197,13 @@ namespace IxreTro
         // The big blind part is live, the small blind part is dead money.
         decimal amount = Amount(rest);
         Put(player, "PostedBlind", HD.BigBlindAmount);
-        Line(player, "PostedDead", amount - HD.BigBlindAmount, null);
+        Add(player, "PostedDead", amount - HD.BigBlindAmount, null);
         playerPutInThisHand[player] += amount - HD.BigBlindAmount;
       }
       else if (rest.StartsWith(" the ante"))
       {
         decimal amount = Amount(rest);
-        Line(player, "PostedAnte", amount, null);
+        Add(player, "PostedAnte", amount, null);
         playerPutInThisHand[player] += amount;
         if (amount > HD.Ante)
           HD.Ante = amount;
@@ -217,7 +217,7 @@ namespace IxreTro
     {
       playerPutInThisStreet[player] += amount;
       playerPutInThisHand[player] += amount;
-      Line(player, action, Math.Abs(amount), null);
+      Add(player, action, Math.Abs(amount), null);
     }
 
     /// <summary>

@@ -292,9 +292,12 @@ namespace IxreTro
                 playerPutInThisStreet[Player] = 0;
         }
 
-        private void Add(string PlayerName, string Action, decimal Amount, string Cards)
+        /// <summary>
+        /// Adds the line, and counts money put in toward the hand and, unless dead money or an ante, the street.
+        /// </summary>
+        private new void Add(string PlayerName, string Action, decimal Amount, string Cards)
         {
-            details.Add(new DetailLine { PlayerName = PlayerName, Action = Action, Amount = Amount, Cards = Cards });
+            base.Add(PlayerName, Action, Amount, Cards);
             if (Amount == 0 || PlayerName == null || Action == "Wins" || Action == "Returned")
                 return;
             playerPutInThisHand[PlayerName] += Amount;

@@ -39,16 +39,6 @@ namespace IxreTro
             return Found;
         }
 
-        protected void Add(string Player, string Action, decimal Amount, string Cards)
-        {
-            DetailLine Detail = new DetailLine();
-            Detail.PlayerName = Player;
-            Detail.Action = Action;
-            Detail.Amount = Amount;
-            Detail.Cards = Cards;
-            details.Add(Detail);
-        }
-
         /// <summary>
         /// Adds a line for money put in; it counts toward the hand, and toward the street unless it
         /// is an ante.

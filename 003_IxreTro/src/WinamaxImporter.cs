@@ -99,7 +99,7 @@ namespace IxreTro
                     Uncalled();
                     summary = line.StartsWith("*** SUMMARY ***");
                 }
-                else if (line.StartsWith("*** PRE-FLOP ***")) Line(null, "DealingDownCards", 0, null);
+                else if (line.StartsWith("*** PRE-FLOP ***")) Add(null, "DealingDownCards", 0, null);
                 else if (line.StartsWith("*** FLOP ***")) Street("DealingFlop", line);
                 else if (line.StartsWith("*** TURN ***")) Street("DealingTurn", line);
                 else if (line.StartsWith("*** RIVER ***")) Street("DealingRiver", line);
@@ -113,7 +113,7 @@ namespace IxreTro
                     seatMap[seat.PlayerName] = seat.SeatNumber;
                     playerPutInThisStreet[seat.PlayerName] = 0;
                 }
-                else if (line.StartsWith("Dealt to ")) Line(Who(line.Substring(9)), "HeroCards", 0, Cards(line));
+                else if (line.StartsWith("Dealt to ")) Add(Who(line.Substring(9)), "HeroCards", 0, Cards(line));
                 else Act(line);
             }
             return null;
@@ -128,19 +128,19 @@ namespace IxreTro
             string name = Who(line);
             if (name == null) return;
             string rest = line.Substring(name.Length + 1);
-            if (rest == "folds") Line(name, "Folds", 0, null);
-            else if (rest == "checks") Line(name, "Checks", 0, null);
+            if (rest == "folds") Add(name, "Folds", 0, null);
+            else if (rest == "checks") Add(name, "Checks", 0, null);
             else if (rest.StartsWith("calls ")) Put(name, "Calls", Amount(rest), true);
             else if (rest.StartsWith("bets ")) Put(name, "Bets", Amount(rest), true);
             else if (rest.StartsWith("raises ")) Put(name, "Raises", Amount(CommonFunctions.GetBetween(rest, " to ", "", false)) - playerPutInThisStreet[name], true);
             else if (rest.StartsWith("posts ante ")) Put(name, "PostedAnte", Amount(rest), false);
             else if (rest.StartsWith("posts "))
                 Put(name, rest.Contains(" dead ") ? "PostedDead" : rest.Contains("small blind") ? "PostedSB" : rest.Contains("big blind") ? "PostedBB" : "PostedBlind", Amount(rest), !rest.Contains(" dead "));
-            else if (rest.StartsWith("shows [")) Line(name, "Shows", 0, Cards(rest));
+            else if (rest.StartsWith("shows [")) Add(name, "Shows", 0, Cards(rest));
             else if (rest.StartsWith("collected "))
             {
                 Uncalled();
-                Line(name, "Wins", Amount(rest), null);
+                Add(name, "Wins", Amount(rest), null);
             }
         }
 
@@ -158,7 +158,7 @@ namespace IxreTro
                 else if (p.Value > next) next = p.Value;
             }
             if (top == null || max == next) return;
-            Line(top, "Returned", max - next, null);
+            Add(top, "Returned", max - next, null);
             playerPutInThisStreet[top] = next;
         }
 
@@ -180,8 +180,8 @@ namespace IxreTro
 
             string player = CommonFunctions.GetBetween(Array.Find(lines, l => l.StartsWith("Player : ")) ?? "", "Player : ", "", false);
             Match place = Regex.Match(Hand, @"You finished in (\d+)"), won = Regex.Match(Hand, @"You won ([\d,.]+)");
-            if (place.Success) Line(player, "TourneyFinished", int.Parse(place.Groups[1].Value), null);
-            if (won.Success) Line(player, "TourneyWinnings", Amount(won.Groups[1].Value), null);
+            if (place.Success) Add(player, "TourneyFinished", int.Parse(place.Groups[1].Value), null);
+            if (won.Success) Add(player, "TourneyWinnings", Amount(won.Groups[1].Value), null);
             string date = HD.HandDate.ToString("MMM dd,yyyy HH:mm:ss");
             return Convert().Replace("<HandDetails ", "<HandDetails IsSummary=\"true\" ")
                 .Replace("HandDate=\"" + date + "\"", "HandDate=\"" + date + "|" + last.ToString("MMM dd,yyyy HH:mm:ss") + "\"");
@@ -215,7 +215,7 @@ namespace IxreTro
         {
             Uncalled();
             foreach (string name in new List<string>(playerPutInThisStreet.Keys)) playerPutInThisStreet[name] = 0;
-            Line(null, action, 0, Cards(line));
+            Add(null, action, 0, Cards(line));
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace IxreTro
         /// </summary>
         private void Put(string name, string action, decimal amount, bool live)
         {
-            Line(name, action, amount, null);
+            Add(name, action, amount, null);
             if (live) playerPutInThisStreet[name] += amount;
         }
     }
