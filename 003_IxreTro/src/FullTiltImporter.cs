@@ -152,7 +152,7 @@ namespace IxreTro
                 }
                 else Act(line);
             }
-            if (HD.IsTourney) HD.TourneySize = System.Convert.ToInt16(playersAtSeats.Values.Sum(p => p.StackSize) / 1500);
+            if (HD.IsTourney) HD.TourneySize = System.Convert.ToInt32(playersAtSeats.Values.Sum(p => p.StackSize) / 1500);
             return null;
         }
 

@@ -118,7 +118,7 @@ namespace IxreTro
       {
         HD.TourneyTables = 1;
         HD.TourneySpeed = 2;
-        HD.TourneySize = System.Convert.ToInt16(playersAtSeats.Values.Sum(s => s.StackSize) / 1500);
+        HD.TourneySize = System.Convert.ToInt32(playersAtSeats.Values.Sum(s => s.StackSize) / 1500);
       }
       return null;
     }

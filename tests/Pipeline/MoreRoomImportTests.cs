@@ -108,6 +108,17 @@ namespace Tests.Pipeline
             Assert.AreNotEqual("", h.SngUpdateAllInEV(false));
         }
 
+        // 60,000,000 chips seated: past what a short holds once divided by 1500.
+        [Test]
+        public void DeepTourneyStacksStillImportWithTheirSize()
+        {
+            string text = File.ReadAllText(Data("stars_sng.txt")).Replace("(6000 in", "(30000000 in").Replace("(4500 in", "(20000000 in").Replace("(3000 in", "(10000000 in");
+            Hands H = Import(text);
+
+            Assert.AreEqual(new[] { 1, 0 }, new[] { H.HandCount, H.HandsThatCouldNotBeParsed });
+            Assert.AreEqual(40000, H[0].TourneySize);
+        }
+
         // The history text's summary: "Main pot: $8.55 won by Hero ($8.55)" and "Rake taken: $0.45".
         [Test]
         public void OnGameHistoryTextIsWonByTheNamedPlayer()
