@@ -549,7 +549,7 @@ namespace DalvoZo
 			// tourneysColumn11
 			// 
 			this.tourneysColumn11.DataPropertyName = "HH_StartDate";
-			dataGridViewCellStyle8.Format = "dd/MM hh:mm";
+			dataGridViewCellStyle8.Format = "dd/MM HH:mm";
 			this.tourneysColumn11.DefaultCellStyle = dataGridViewCellStyle8;
 			this.tourneysColumn11.HeaderText = "StartDate";
 			this.tourneysColumn11.Name = "tourneysColumn11";
@@ -1204,7 +1204,7 @@ namespace DalvoZo
 			// Column1
 			// 
 			this.Column1.DataPropertyName = "GG_StartDate";
-			dataGridViewCellStyle30.Format = "dd/MM hh:mm";
+			dataGridViewCellStyle30.Format = "dd/MM HH:mm";
 			this.Column1.DefaultCellStyle = dataGridViewCellStyle30;
 			this.Column1.HeaderText = "StartDate";
 			this.Column1.Name = "Column1";
@@ -1511,7 +1511,7 @@ namespace DalvoZo
 			// globalLobbyColumn11
 			// 
 			this.globalLobbyColumn11.DataPropertyName = "HH_StartDate";
-			dataGridViewCellStyle43.Format = "dd/MM hh:mm";
+			dataGridViewCellStyle43.Format = "dd/MM HH:mm";
 			this.globalLobbyColumn11.DefaultCellStyle = dataGridViewCellStyle43;
 			this.globalLobbyColumn11.HeaderText = "StartDate";
 			this.globalLobbyColumn11.Name = "globalLobbyColumn11";
