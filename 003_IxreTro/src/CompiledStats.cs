@@ -2907,15 +2907,15 @@ namespace IxreTro
 
 				}
 
-				// Index 2 of the flop string is read as the response to a five-bet. The length
+				// Index 2 of the preflop string is read as the response to a five-bet. The length
 				// test guarantees that index exists. Any letter other than 'F' or 'C' counts as a
 				// raise.
-				if (PH.RaisedThreeBetPreflop && PH.FlopAction.Length > 2)
+				if (PH.RaisedThreeBetPreflop && PH.PreflopAction.Length > 2)
 				{
 					facedfivebetpreflop++;
-					if (PH.FlopAction[2] == 'F')
+					if (PH.PreflopAction[2] == 'F')
 						foldedtofivebetpreflop++;
-					else if (PH.FlopAction[2] == 'C')
+					else if (PH.PreflopAction[2] == 'C')
 						calledfivebetpreflop++;
 					else
 						raisedfivebetpreflop++;
@@ -3026,7 +3026,7 @@ namespace IxreTro
                     {
                         postFlopAction[(int)PokerAction.ConBetPotRiver] += RiverTally;
                         if (PH.FlopType_ID == 4)
-                            postFlopAction[(int)StatsDisplay.cpotrivermonotone] += TurnTally;
+                            postFlopAction[(int)StatsDisplay.cpotrivermonotone] += RiverTally;
                         if (PH.LastToActOnRiver)
                         {
                             couldcbetriverip++;
@@ -3099,7 +3099,7 @@ namespace IxreTro
                     {
                         postFlopAction[(int)PokerAction.ConBetFoldRiver] += RiverTally;
                         if (PH.FlopType_ID == 3)
-                            postFlopAction[(int)StatsDisplay.conbetfoldrivertwotone] += TurnTally;
+                            postFlopAction[(int)StatsDisplay.conbetfoldrivertwotone] += RiverTally;
                         if(PH.LastToActOnRiver)
                         {
                             facingrivercbetip++;
