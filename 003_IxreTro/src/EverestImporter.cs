@@ -609,10 +609,10 @@ namespace IxreTro
                       "\" Action=\"TourneyWinnings\" Amount=\"0\"/>\n");
               }
 
-              // The 10, 6 and 2-player checks form one if/else chain, separate from the 9-player
+              // The 10, 6 and 2-player checks continue the if/else chain of the 9-player
               // check above it. A finish that matches none of them gets a zero winnings line from
               // the final else.
-              if (handDetails.TourneyTables == 1 && curFinish.Value < 4 && handDetails.TourneySize == 10)
+              else if (handDetails.TourneyTables == 1 && curFinish.Value < 4 && handDetails.TourneySize == 10)
               {
                 if (curFinish.Value == 1)
                 {
