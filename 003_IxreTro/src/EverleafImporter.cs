@@ -877,7 +877,7 @@ namespace IxreTro
                             origHandLine = origHandLine.Replace(" USD]", "]").Replace(" EURO]", "]").Replace(" EUR]", "]").Replace(" Chips]", "]").Replace("(", "[").Replace(")", "]");
 
                             string playerName = origHandLine.Substring(0, origHandLine.IndexOf(": posts"));
-                            decimal amt = decimal.Parse(CommonFunctions.GetBetween(origHandLine, "[", "]", true).Replace("$", "").Replace(",", ".").Trim());
+                            decimal amt = decimal.Parse(CommonFunctions.GetBetween(origHandLine, "[", "]", true).Replace("$", "").Replace(",", "").Trim());
                             // Only a larger cash big blind that is not an all-in overrides the
                             // header value.
                             if (theResults.BigBlindAmount < amt && !theResults.IsTourney && amt != playerStartingStack[playerName])
@@ -947,7 +947,7 @@ namespace IxreTro
                             origHandLine = origHandLine.Replace(" USD]", "]").Replace(" EURO]", "]").Replace(" EUR]", "]").Replace(" Chips]", "]").Replace("(", "[").Replace(")", "]");
 
                             string playerName = origHandLine.Substring(0, origHandLine.IndexOf(": posts"));
-                            decimal amt = decimal.Parse(CommonFunctions.GetBetween(origHandLine, "[", "]", true).Replace("$", "").Replace(",", ".").Trim());
+                            decimal amt = decimal.Parse(CommonFunctions.GetBetween(origHandLine, "[", "]", true).Replace("$", "").Replace(",", "").Trim());
                             // A combined amount equal to both blinds is split. The big blind
                             // counts toward this street, and the small blind is recorded as dead
                             // money in the total only.
@@ -1042,7 +1042,7 @@ namespace IxreTro
                             if (origHandLine.Contains("$"))
                             {
                                 int start = origHandLine.LastIndexOf("$") + 1;
-                                int end = origHandLine.IndexOf(".", start);
+                                int end = origHandLine.EndsWith(".") ? origHandLine.Length - 1 : origHandLine.IndexOf(".", start);
                                 string amount = origHandLine.Substring(start, end - start);
                                 decimal amt = decimal.Parse(amount);
                                 Xml.Append("<DetailLine PlayerName=\"" + EscapeXmlAttribute(winner) + "\" Action=\"TourneyWinnings\" Amount=\"" + amt.ToString("0.00") + "\"/>\n");
@@ -1112,13 +1112,13 @@ namespace IxreTro
                             {
                                 start = origHandLine.IndexOf("$", end) + 1;
 
-                                end = origHandLine.LastIndexOf(".");
-                                // The prize ends at the last period. If that leaves no end, or
-                                // more than 25 characters, the end of the line is used.
+                                end = origHandLine.EndsWith(".") ? origHandLine.Length - 1 : -1;
+                                // The prize ends at a closing period. Without one, or when that
+                                // leaves more than 25 characters, the end of the line is used.
                                 if (end == -1 || end - start > 25)
                                 {
                                     end = origHandLine.IndexOf("\n", start);
-                                    if (end == -1) end = origHandLine.Length - 1;
+                                    if (end == -1) end = origHandLine.Length;
                                 }
 
                                 string strAmount = origHandLine.Substring(start, end - start).Replace(" USD", "").Replace(" EURO", "").Replace(" EUR", "").Replace(" Chips", "");
