@@ -1775,7 +1775,8 @@ namespace IxreTro
                 prizes = new decimal[TourneySize / 2];
                 for (int i = 0; i < prizes.Length; i++)
                     prizes[i] = prizePool / 2 / prizes.Length;
-                prizes[0] += prizePool / 2;
+                if (prizes.Length > 0)
+                    prizes[0] += prizePool / 2;
             }
 
             // Truncates each prize to whole cents and never rounds up. Example: 33.339 becomes
@@ -1899,14 +1900,26 @@ namespace IxreTro
                     // 1/512 of the first prize is logged and shown.
                     if (Math.Abs(sumIcm) > prizes[0] / 512)
                     {
-                        File.AppendAllText("\\logs\\evErrors.txt", this.handString);
+                        try
+                        {
+                            File.AppendAllText(CommonFunctions.ApplicationPath() + "\\logs\\evErrors.txt", this.handString);
+                        }
+                        catch
+                        {
+                        }
                         System.Windows.Forms.MessageBox.Show("Sng icm luck doesnt add up\nHand id " + this.Hand_ID.ToString());
                     }
 
                     // Chip EV deltas should also net to zero, within 1/1024 of the total stacks.
                     if (Math.Abs(sumSkl) > stackSum / 1024)
                     {
-                        File.AppendAllText("\\logs\\evErrors.txt", this.handString);
+                        try
+                        {
+                            File.AppendAllText(CommonFunctions.ApplicationPath() + "\\logs\\evErrors.txt", this.handString);
+                        }
+                        catch
+                        {
+                        }
                         System.Windows.Forms.MessageBox.Show("Sng chip evs dont add up\nHand id " + this.Hand_ID.ToString());
                     }
                 }
