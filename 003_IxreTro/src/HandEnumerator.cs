@@ -304,7 +304,7 @@ namespace IxreTro
         /// </summary>
         private static int CheckForStraightDraw(List<Card> Cards)
         {
-            // The array is sized 15 so it can be indexed by rank, 2 to 14. Index 0 stands for a
+            // The array is sized 15 so it can be indexed by rank, 2 to 14. Index 1 stands for a
             // low ace.
             bool[] X = new bool[15]; //Put cards in here: X[Card.GetCardValue(true)]=true
             List<int> l = new List<int>(); //Put Ends of Straights here
@@ -315,14 +315,15 @@ namespace IxreTro
             }
 
             if (X[14])
-                X[0] = true;
+                X[1] = true;
 
-            // Index 0 is never tried. A missing low ace is already covered by trying 14.
-            for (int i = 14; i > 0; i--) //Loop down through all possible cards;
+            // Index 1 is never tried. A missing low ace is already covered by trying 14.
+            for (int i = 14; i > 1; i--) //Loop down through all possible cards;
             {
                 if (!X[i]) //if we haven't got this card
                 {
                     X[i] = true; //see if we'll have a straight
+                    X[1] = X[14];
                     // IsItAStraight gives the top rank of the straight the added card would make.
                     // Both that top rank and its straight are recorded.
                     int n = IsItAStraight(X);
@@ -332,6 +333,7 @@ namespace IxreTro
                         l2.Add(n);
                     }
                     X[i] = false;
+                    X[1] = X[14];
                 }
             }
             int c1 = 0; int c2 = 0;
@@ -374,7 +376,7 @@ namespace IxreTro
         }
         /// <summary>
         /// Returns the top rank of the highest run of five or more true entries. It returns 0 when
-        /// there is none. Index 0 counts as a low ace.
+        /// there is none. Index 1 counts as a low ace.
         /// </summary>
         private static int IsItAStraight(bool[] Nums)
         {
@@ -518,13 +520,14 @@ namespace IxreTro
         private static int CheckForFullHouse(int[] Nums, List<Card> Cards, int ThreeKindValue)
         {
             int TwoHigh = 0;
-            // The loop runs from high to low and overwrites as it goes, so TwoHigh ends up as the
-            // lowest other paired rank, not the highest.
+            // The loop runs from high to low and stops at the first match, so TwoHigh is the
+            // highest other paired rank.
             for (int i = 14; i > 1; i--)
             {
                 if (Nums[i - 1] >= 2 && i != ThreeKindValue)
                 {
                     TwoHigh = i;
+                    break;
                 }
             }
             // s is true when neither hole card has the trips rank.
