@@ -1031,7 +1031,7 @@ namespace IxreTro
                                 try
                                 {
                                     DataRow dr = table.Rows[i];
-                                    sb.Append(ProcessOnGameHand(dr,Filename) + "\n\n");
+                                    sb.Append(ProcessOnGameHand(dr, System.IO.Path.Combine(CommonFunctions.AppDataImportingWorkFolderPath(), System.IO.Path.GetFileName(Filename))) + "\n\n");
                                 }
                                 catch
                                 { }
@@ -1055,19 +1055,18 @@ namespace IxreTro
                             if (!rowForRemoval.Contains(i))
                             {
                                 DataRow dr = table.Rows[i];
-                                string tempStr = ProcessOnGameHand(dr, Filename);
+                                string tempStr = ProcessOnGameHand(dr, System.IO.Path.Combine(CommonFunctions.AppDataImportingWorkFolderPath(), System.IO.Path.GetFileName(Filename)));
                                 if (tempStr != "")
                                     sb.Append(tempStr + "\n\n");
+                            }
 
-                                // The batch check uses the raw row index, so skipped rows still
-                                // count toward the 2000. If the last row is skipped, its final
-                                // partial batch is never written.
-                                if ((i + 1) % 2000 == 0 || i == table.Rows.Count - 1)
-                                {
-                                    CommonFunctions.Log(CommonFunctions.ApplicationPath() + "\\Importing\\Work Folder\\" + System.IO.Path.GetFileName(Filename.Substring(0, Filename.Length - 4) + "_" + fileSplitCount.ToString() + ".txt"), sb.ToString());
-                                    fileSplitCount++;
-                                    sb = new StringBuilder();
-                                }
+                            // The batch check uses the raw row index, so skipped rows still
+                            // count toward the 2000.
+                            if ((i + 1) % 2000 == 0 || i == table.Rows.Count - 1)
+                            {
+                                CommonFunctions.Log(CommonFunctions.ApplicationPath() + "\\Importing\\Work Folder\\" + System.IO.Path.GetFileName(Filename.Substring(0, Filename.Length - 4) + "_" + fileSplitCount.ToString() + ".txt"), sb.ToString());
+                                fileSplitCount++;
+                                sb = new StringBuilder();
                             }
                         }
                         this.fileSplitCount = fileSplitCount;
