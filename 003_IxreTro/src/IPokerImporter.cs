@@ -1743,15 +1743,20 @@ namespace IxreTro
                 bool Stupid = false;
 
                 String[] DateParts2 = DateParts[0].Split('-');
-                // Dates with slashes are year first. Swapping the first and last parts gives the
-                // same day-first order as the dash form.
+                // Dates with slashes are year first. With a month name, swapping the first and
+                // last parts gives the same day-first order as the dash form.
                 if (DateParts[0].Contains("/"))
                 {
                     DateParts2 = DateParts[0].Split(new char[] { '/' });
-                    //YMD to DMY
-                    string Temp = DateParts2[0];
-                    DateParts2[0] = DateParts2[2];
-                    DateParts2[2] = Temp;
+                    int MonthCheck;
+                    int.TryParse(DateParts2[1], out MonthCheck);
+                    if (MonthCheck <= 0)
+                    {
+                        //YMD to DMY
+                        string Temp = DateParts2[0];
+                        DateParts2[0] = DateParts2[2];
+                        DateParts2[2] = Temp;
+                    }
                 }
 
                 String[] TimeParts = DateParts[1].Split(':');
