@@ -659,7 +659,7 @@ namespace IxreTro
                                                                                 }
                                                                                 else
                                                                                 {
-                                                                                    if (HD.TourneyBuyin == new Decimal(312) || HD.TourneyBuyin == new Decimal(332) || HD.TourneyBuyin == new Decimal(512))
+                                                                                    if (HD.TourneyBuyin == new Decimal(312) || HD.TourneyBuyin == new Decimal(332) || HD.TourneyBuyin == new Decimal(342) || HD.TourneyBuyin == new Decimal(512))
                                                                                     {
                                                                                         HD.TourneyEntryFee = 12;
                                                                                     }
