@@ -1525,6 +1525,8 @@ namespace IxreTro
                     for (int i = values.Count - 1; i >= 0; i--)
                     {
                         decimal currentValue = values[i];
+                        if (i < values.Count - 1 && values[i + 1] == currentValue)
+                            continue;
                         placementIndex++;
                         theSameCount = 0;
 
@@ -1688,7 +1690,9 @@ namespace IxreTro
                 else if(P.SeatPosition != SeatPositionType.BigBlind &&
                         P.SeatPosition != SeatPositionType.SmallBlind &&
                         P.SeatPosition != SeatPositionType.NotPlaying &&
-                        P.PreFlopFirstAction != (byte)HandActionType.FOLD)
+                        P.PreFlopFirstAction != (byte)HandActionType.FOLD &&
+                        !(P.SeatPosition == SeatPositionType.Button && TheHand.StealAttempted &&
+                          TheHand.Players[TheHand.StealerName].SeatPosition == SeatPositionType.CO))
                 {
                     TheHand.StealAttempted = false;
                     TheHand.StealFromSmallBlind = false;
