@@ -83,17 +83,17 @@ namespace IxreTro
                 // take its place. The comparison then keeps whichever form occurs first. A hit at
                 // index 0 also counts as a miss, which is harmless because the header always comes
                 // first.
-                if (Euro1Pos <= 0 || Hand.IndexOf("â‚¬", CurrencyLocationStart) < Euro1Pos) Euro1Pos = Hand.IndexOf("â‚¬", CurrencyLocationStart);
-                if (Euro1Pos <= 0 || Hand.IndexOf(" EUR ", CurrencyLocationStart) < Euro1Pos) Euro1Pos = Hand.IndexOf(" EUR ", CurrencyLocationStart);
+                if (Hand.IndexOf("â‚¬", CurrencyLocationStart) > 0 && (Euro1Pos <= 0 || Hand.IndexOf("â‚¬", CurrencyLocationStart) < Euro1Pos)) Euro1Pos = Hand.IndexOf("â‚¬", CurrencyLocationStart);
+                if (Hand.IndexOf(" EUR ", CurrencyLocationStart) > 0 && (Euro1Pos <= 0 || Hand.IndexOf(" EUR ", CurrencyLocationStart) < Euro1Pos)) Euro1Pos = Hand.IndexOf(" EUR ", CurrencyLocationStart);
                 // 99999 stands in for "absent" so that the comparisons below never pick a currency
                 // that was not found. A hand text longer than 99999 characters would let an absent
                 // currency win.
                 if (!(Euro1Pos > 0)) Euro1Pos = 99999;
                 int GBPPos = Hand.IndexOf("£", CurrencyLocationStart);
-                if (GBPPos <= 0 || Hand.IndexOf(" GBP ", CurrencyLocationStart) < GBPPos) GBPPos = Hand.IndexOf(" GBP ", CurrencyLocationStart);
+                if (Hand.IndexOf(" GBP ", CurrencyLocationStart) > 0 && (GBPPos <= 0 || Hand.IndexOf(" GBP ", CurrencyLocationStart) < GBPPos)) GBPPos = Hand.IndexOf(" GBP ", CurrencyLocationStart);
                 if (!(GBPPos > 0)) GBPPos = 99999;
                 int USDPos = Hand.IndexOf("$", CurrencyLocationStart);
-                if (USDPos <= 0 || Hand.IndexOf(" USD ", CurrencyLocationStart) < USDPos) USDPos = Hand.IndexOf(" USD ", CurrencyLocationStart);
+                if (Hand.IndexOf(" USD ", CurrencyLocationStart) > 0 && (USDPos <= 0 || Hand.IndexOf(" USD ", CurrencyLocationStart) < USDPos)) USDPos = Hand.IndexOf(" USD ", CurrencyLocationStart);
                 if (!(USDPos > 0)) USDPos = 99999;
 
                 // The currency that occurs first after the header wins. For example, € at 120, $
@@ -930,10 +930,8 @@ namespace IxreTro
                             for (int z = 0; z < PlayerNames.Count; z++)
                             {
                                 decimal Amount = Ante;
-                                // OpeningStacks holds only players taken from Seat lines. A late
-                                // joiner added by the big-blind branch is in
-                                // AmountPutInPotThisStreet but not in OpeningStacks, so the lookup
-                                // throws KeyNotFoundException.
+                                // OpeningStacks holds players taken from Seat lines and late
+                                // joiners added by the big-blind branch.
                                 if (OpeningStacks[PlayerNames[z]] - AmountPutInPotThisStreet[PlayerNames[z]] - Ante < 0)
                                     Amount = OpeningStacks[PlayerNames[z]] - AmountPutInPotThisStreet[PlayerNames[z]];
                                 if (Amount > 0)
@@ -1364,7 +1362,7 @@ namespace IxreTro
                     {
                         theLine = theLine.Replace(" USD]", "]").Replace("(", "[").Replace(")", "]");
                         string PlayerName = theLine.Substring(0, theLine.IndexOf(" posts"));
-                        decimal Amount = decimal.Parse(CommonFunctions.GetBetween(theLine, "[", "]", true).Replace("$", "").Replace(",", ".").Trim());
+                        decimal Amount = decimal.Parse(CommonFunctions.GetBetween(theLine, "[", "]", true).Replace("$", "").Replace(",", "").Trim());
 
                         //Dead money posted together with the big blind
                         decimal DeadMoney = theLine.Contains("+ dead") ? Amount - TheHandDetails.BigBlindAmount : 0;
@@ -1375,7 +1373,7 @@ namespace IxreTro
 
                         // The test is equivalent to "the poster has no entry yet". Such a player
                         // is given the first free seat and a default stack of 100 BB, or 40 BB at
-                        // "20BB Min" tables. The joiner is not added to OpeningStacks.
+                        // "20BB Min" tables. The joiner is also added to OpeningStacks.
                         if ((PlayerJoinedTable && HoldemNlHandName == PlayerName || !AmountPutInPot.ContainsKey(PlayerName)) && !AmountPutInPot.ContainsKey(PlayerName))
                         {
                             //Player has joined the table, and is added to the game
@@ -1397,6 +1395,7 @@ namespace IxreTro
                                 PlayersAtSeats.Add(TempRecord.SeatNumber, TempRecord);
                                 AmountPutInPotThisStreet.Add(PlayerName, 0);
                                 AmountPutInPot.Add(PlayerName, 0);
+                                OpeningStacks.Add(PlayerName, TempRecord.StackSize);
                             }
                             catch
                             {
@@ -1496,12 +1495,14 @@ namespace IxreTro
                         //Winning in tourney
                         if (theLine.Contains("$"))
                         {
-                            // The prize is the text from the last "$" up to the next ".". "You won
-                            // $4.83!" gives "4", so cents are dropped. A prize with no "." throws,
-                            // and the catch drops only the winnings line.
+                            // The prize is the text from the last "$" up to the next "!", or to
+                            // the end of the line, with a trailing "." dropped. "You won $4.83!"
+                            // gives "4.83". A prize that does not parse throws, and the catch
+                            // drops only the winnings line.
                             int Index = theLine.LastIndexOf("$") + 1;
-                            int IndexEnd = theLine.IndexOf(".", Index);
-                            string WinnedAmount = theLine.Substring(Index, IndexEnd - Index);
+                            int IndexEnd = theLine.IndexOf("!", Index);
+                            if (IndexEnd < 0) IndexEnd = theLine.Length;
+                            string WinnedAmount = theLine.Substring(Index, IndexEnd - Index).TrimEnd('.', ' ');
                             decimal WinAmount = decimal.Parse(WinnedAmount);
                             HandLinesStringBuilder.Append("<DetailLine PlayerName=\"" + EscapeAttribute(PlayerName) + "\" Action=\"TourneyWinnings\" Amount=\"" + WinAmount.ToString("0.00") + "\"/>\n");
 
@@ -1525,15 +1526,15 @@ namespace IxreTro
                         int IndexEnd = 0;
                         // The place is the word between "finished in " and " place", or up to the
                         // last "." if " place" is missing. Ordinal words and plain numbers up to
-                        // ten are mapped below. "3rd" does not parse and is not in the list, so it
-                        // gives 0 and no finish line is written.
+                        // ten are mapped below. A numeric place has its ordinal suffix stripped
+                        // before parsing, so "3rd" gives 3.
                         if (theLine.Substring(Index).Contains(" place")) IndexEnd = theLine.IndexOf(" place", Index);
                         else IndexEnd = theLine.LastIndexOf(".");
 
                         string Place = theLine.Substring(Index, IndexEnd - Index);
                         Place = Place.Replace(".", "");
                         int Finish = 0;
-                        int.TryParse(Place, out Finish);
+                        int.TryParse(Place.Replace("st", "").Replace("nd", "").Replace("rd", "").Replace("th", ""), out Finish);
 
                         if (Place == "tenth" || Place == "10") Finish = 10;
                         else if (Place == "ninth" || Place == "9") Finish = 9;
@@ -1841,14 +1842,14 @@ namespace IxreTro
             {
                 int CurrencyLocationStart = Hand.IndexOf(" *****");
                 int Euro1Pos = Hand.IndexOf("€", CurrencyLocationStart);
-                if (Euro1Pos <= 0 || Hand.IndexOf("â‚¬", CurrencyLocationStart) < Euro1Pos) Euro1Pos = Hand.IndexOf("â‚¬", CurrencyLocationStart);
-                if (Euro1Pos <= 0 || Hand.IndexOf(" EUR ", CurrencyLocationStart) < Euro1Pos) Euro1Pos = Hand.IndexOf(" EUR ", CurrencyLocationStart);
+                if (Hand.IndexOf("â‚¬", CurrencyLocationStart) > 0 && (Euro1Pos <= 0 || Hand.IndexOf("â‚¬", CurrencyLocationStart) < Euro1Pos)) Euro1Pos = Hand.IndexOf("â‚¬", CurrencyLocationStart);
+                if (Hand.IndexOf(" EUR ", CurrencyLocationStart) > 0 && (Euro1Pos <= 0 || Hand.IndexOf(" EUR ", CurrencyLocationStart) < Euro1Pos)) Euro1Pos = Hand.IndexOf(" EUR ", CurrencyLocationStart);
                 if (!(Euro1Pos > 0)) Euro1Pos = 99999;
                 int GBPPos = Hand.IndexOf("£", CurrencyLocationStart);
-                if (GBPPos <= 0 || Hand.IndexOf(" GBP ", CurrencyLocationStart) < GBPPos) GBPPos = Hand.IndexOf(" GBP ", CurrencyLocationStart);
+                if (Hand.IndexOf(" GBP ", CurrencyLocationStart) > 0 && (GBPPos <= 0 || Hand.IndexOf(" GBP ", CurrencyLocationStart) < GBPPos)) GBPPos = Hand.IndexOf(" GBP ", CurrencyLocationStart);
                 if (!(GBPPos > 0)) GBPPos = 99999;
                 int USDPos = Hand.IndexOf("$", CurrencyLocationStart);
-                if (USDPos <= 0 || Hand.IndexOf(" USD ", CurrencyLocationStart) < USDPos) USDPos = Hand.IndexOf(" USD ", CurrencyLocationStart);
+                if (Hand.IndexOf(" USD ", CurrencyLocationStart) > 0 && (USDPos <= 0 || Hand.IndexOf(" USD ", CurrencyLocationStart) < USDPos)) USDPos = Hand.IndexOf(" USD ", CurrencyLocationStart);
                 if (!(USDPos > 0)) USDPos = 99999;
 
                 if (Euro1Pos < USDPos && Euro1Pos < GBPPos)
@@ -2981,7 +2982,7 @@ namespace IxreTro
                     {
                         theLine = theLine.Replace(" USD]", "]").Replace("(", "[").Replace(")", "]");
                         string PlayerName = theLine.Substring(0, theLine.IndexOf(" posts"));
-                        decimal Amount = decimal.Parse(CommonFunctions.GetBetween(theLine, "[", "]", true).Replace("$", "").Replace(",", ".").Trim());
+                        decimal Amount = decimal.Parse(CommonFunctions.GetBetween(theLine, "[", "]", true).Replace("$", "").Replace(",", "").Trim());
 
                         //Dead money posted together with the big blind
                         decimal DeadMoney = theLine.Contains("+ dead") ? Amount - TheHandDetails.BigBlindAmount : 0;
@@ -3101,8 +3102,9 @@ namespace IxreTro
                         if (theLine.Contains("$"))
                         {
                             int Index = theLine.LastIndexOf("$") + 1;
-                            int IndexEnd = theLine.IndexOf(".", Index);
-                            string WinnedAmount = theLine.Substring(Index, IndexEnd - Index);
+                            int IndexEnd = theLine.IndexOf("!", Index);
+                            if (IndexEnd < 0) IndexEnd = theLine.Length;
+                            string WinnedAmount = theLine.Substring(Index, IndexEnd - Index).TrimEnd('.', ' ');
                             decimal WinAmount = decimal.Parse(WinnedAmount);
 
                             handLines.Add(new HandLine(PlayerName, "TourneyWinnings", WinAmount, ""));
@@ -3130,7 +3132,7 @@ namespace IxreTro
                         string Place = theLine.Substring(Index, IndexEnd - Index);
                         Place = Place.Replace(".", "");
                         int Finish = 0;
-                        int.TryParse(Place, out Finish);
+                        int.TryParse(Place.Replace("st", "").Replace("nd", "").Replace("rd", "").Replace("th", ""), out Finish);
 
                         if (Place == "tenth" || Place == "10") Finish = 10;
                         else if (Place == "ninth" || Place == "9") Finish = 9;
