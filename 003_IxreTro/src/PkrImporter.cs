@@ -94,7 +94,10 @@ namespace IxreTro
 
 			HD.SiteName = SiteName;
 
-			HD.MaxTableSeats = 10;
+			if (!HD.IsTourney && MaxSeatNumber <= 2)
+				HD.MaxTableSeats = 2;
+			else if (HD.MaxTableSeats < 6)
+				HD.MaxTableSeats = 10;
 
 			if (HD.IsTourney)
 			{
