@@ -459,8 +459,8 @@ namespace IxreTro
 		}
 
 		/// <summary>
-		/// Builds the vs-player amounts as a &lt;Players&gt; element. Names are inserted as they
-		/// are, without escaping, and amounts use the current culture with two decimals.
+		/// Builds the vs-player amounts as a &lt;Players&gt; element. Names are XML-escaped, and
+		/// amounts use the current culture with two decimals.
 		/// </summary>
 		public string VsPlayerXML
 		{
@@ -472,7 +472,7 @@ namespace IxreTro
 
 				foreach (KeyValuePair<string, decimal> entry in vsPlayer)
 				{
-					theBuilder.Append("<Player Name=\"" + entry.Key + "\" Amount=\"" + entry.Value.ToString("0.00") + "\"/>");
+					theBuilder.Append("<Player Name=\"" + System.Security.SecurityElement.Escape(entry.Key) + "\" Amount=\"" + entry.Value.ToString("0.00") + "\"/>");
 				}
 
 				theBuilder.Append("</Players>");
