@@ -58,8 +58,12 @@ namespace IxreTro
 
         public void GetStats()
         {
-            // Each call adds every stored hand again, because the totals are never reset here.
-            // Calling it twice doubles them.
+            // Each call resets the totals and counts every stored hand again.
+            totalAmountWagered = new decimal(0);
+            totalAmountWon = new decimal(0);
+            handsPlayed = 0;
+            handsVPIP = 0;
+            handsPFR = 0;
             foreach (PlayerHand PlayerHand in playerHands)
             {
                 totalAmountWagered += PlayerHand.AmountWagered;
