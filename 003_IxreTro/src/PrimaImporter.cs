@@ -43,7 +43,7 @@ namespace IxreTro
         public static string GetGameNumber(string Hand, string Filename)
         {
             if (Hand.Contains("PRIMA.DAT"))
-                return CommonFunctions.GetBetween(Hand, "<Game id=\"", " ", false);
+                return CommonFunctions.GetBetween(Hand, "<Game id=\"", "\"", false);
             else
                 return CommonFunctions.GetBetween(Hand, "** Game ID ", " ", false);
         }
@@ -1160,7 +1160,6 @@ namespace IxreTro
                             playerPutIn[thePlayer] += theAmount;
                         }
                         HandsWon.Append("<DetailLine Action=\"DealingDownCards\" />\n");
-                        playerPutIn[thePlayer] += theAmount;
                         playerPutInHand[thePlayer] += theAmount;
                         totalMoneyIn += theAmount;
                     }
