@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 
 namespace IxreTro
 {
@@ -30,7 +31,7 @@ namespace IxreTro
                 // Sites missing from a short string get an offset of 0; extra trailing values are
                 // ignored.
                 if (timeSections.Length > i)
-                    Sites.Add(SiteIDsForTimeAdj[i], new SiteTimeAdjustment(SiteIDsForTimeAdj[i], double.Parse(timeSections[i])));
+                    Sites.Add(SiteIDsForTimeAdj[i], new SiteTimeAdjustment(SiteIDsForTimeAdj[i], double.Parse(timeSections[i], CultureInfo.InvariantCulture)));
                 else
                     Sites.Add(SiteIDsForTimeAdj[i], new SiteTimeAdjustment(SiteIDsForTimeAdj[i], 0));
             }
@@ -45,7 +46,7 @@ namespace IxreTro
             StringBuilder sb = new StringBuilder();
             foreach (KeyValuePair<int, SiteTimeAdjustment> kvp in Sites)
             {
-                sb.Append(kvp.Value.Adjustment.ToString() + ",");
+                sb.Append(kvp.Value.Adjustment.ToString(CultureInfo.InvariantCulture) + ",");
             }
             // Drops the trailing comma. An empty Sites makes Length 0, and Remove then throws.
             sb = sb.Remove(sb.Length - 1, 1);
