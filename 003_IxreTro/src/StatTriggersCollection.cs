@@ -39,17 +39,17 @@ namespace IxreTro
 
         /// <summary>
         /// Rebuilds the list from the settings folder. The order matters: the default file is
-        /// written first, so the read below always finds a file at that path. Any list assigned
-        /// earlier, or left over from an earlier call, is dropped. After a successful call the list
-        /// holds exactly one entry.
+        /// written first when missing, so the read below always finds a file at that path. Any
+        /// list assigned earlier, or left over from an earlier call, is dropped. After a successful
+        /// call the list holds exactly one entry.
         /// </summary>
         public void LoadStatTriggerFiles()
         {
-            // This runs on every load, not just the first. It overwrites NL6Max.StatTrigger with
-            // the built-in defaults, so changes made to that file on disk between loads are
-            // replaced before the file is read. If the write throws, the method stops here and the
-            // old list stays in place.
-            CreateDefaultFile();
+            // The built-in defaults are written only when NL6Max.StatTrigger does not exist yet,
+            // so changes made to that file on disk are kept and read below. If the write throws,
+            // the method stops here and the old list stays in place.
+            if (!File.Exists(CommonFunctions.ApplicationPath() + @"\Config\NL6Max.StatTrigger"))
+                CreateDefaultFile();
 
             // Assigning through the property sets the backing field. The Add call below, which
             // goes through the field, therefore adds to this new list. If the setter is changed to
