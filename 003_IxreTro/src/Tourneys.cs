@@ -314,6 +314,7 @@ namespace IxreTro
                     if (this.tourneySize != ModifiedTourney.TourneySize && ModifiedTourney.TourneySize > 0)
                     {
                         this.tourneySize = ModifiedTourney.TourneySize;
+                        isModified = true;
                     }
                 }
             }
@@ -322,9 +323,9 @@ namespace IxreTro
             {
                 TourneyPlayer TM = kvp.Value;
 
-                // Players are matched by dictionary key. New players are added under their
-                // PlayerName, so the keys of ModifiedTourney must also be player names for an
-                // existing player to be found.
+                // Players are matched by dictionary key. New players are added under the same
+                // key they have in ModifiedTourney, so both dictionaries must use the same kind
+                // of key for an existing player to be found.
                 if (tourneyPlayers.ContainsKey(kvp.Key))
                 {
                     if (tonImportType != 3)
@@ -392,7 +393,7 @@ namespace IxreTro
                         //StatedTourneyEnded 
                         if (TM.StatedTourneyEnded != TON.StatedTourneyEnded)
                         {
-                            TON.StatedTourneyEnded = true;
+                            TON.StatedTourneyEnded = TM.StatedTourneyEnded ?? TON.StatedTourneyEnded;
                             isPlayerModified = true;
                         }
 
@@ -439,7 +440,7 @@ namespace IxreTro
                 {
                     // Dictionary.Add throws if the key already exists. Keys taken from one
                     // dictionary are unique, so each name is added at most once per call.
-                    tourneyPlayers.Add(TM.PlayerName, TM);
+                    tourneyPlayers.Add(kvp.Key, TM);
                     PlayerNamesToInsert.Add(TM.PlayerName);
                 }
             }
