@@ -361,9 +361,16 @@ namespace IxreTro
                                     ps.PlayerName = sPlayer;
                                     ps.StackSize = StackSize;
                                     ps.SeatNumber = seatNumber;
-                                    // Add throws on a second seat-11 entry. Nothing here catches
-                                    // that, so it would escape ProcessHand.
-                                    TheSeats.Add(seatNumber, ps);
+                                    // Add throws on a second seat-11 entry, which marks the hand
+                                    // as an error.
+                                    try
+                                    {
+                                        TheSeats.Add(seatNumber, ps);
+                                    }
+                                    catch (ArgumentException)
+                                    {
+                                        HD.IsError = true;
+                                    }
                                     PlayerSeatMap.Add(sPlayer, ps.StackSize);
                                     PlayerPutInThisStreet.Add(sPlayer, 0);
                                     PlayerPutInThisHand.Add(sPlayer, 0);
@@ -684,8 +691,8 @@ namespace IxreTro
                             // the blind sizes are not taken from it.
                             if (damount + bamount != PlayerSeatMap[player])
                             {
-                                HD.SmallBlindAmount = bamount;
-                                HD.BigBlindAmount = damount;
+                                HD.SmallBlindAmount = Math.Min(damount, bamount);
+                                HD.BigBlindAmount = Math.Max(damount, bamount);
                                 // A known big blind lets placeholder -99 stacks be filled in as
                                 // 100 big blinds.
                                 UpdateNegativeStack(HD.BigBlindAmount, TheSeats);
@@ -696,6 +703,7 @@ namespace IxreTro
                             // This is the smaller amount, the other the blind
                             damountString = CommonFunctions.GetBetween(sLine, "turn for ", " (", true).Replace("$", "");
                             bamount = decimal.Parse(damountString);
+                            damount = 0;
                             if (damount + bamount != PlayerSeatMap[player])
                             {
                                 HD.SmallBlindAmount = bamount;
@@ -780,7 +788,7 @@ namespace IxreTro
                         // Player posts the small blind of $0.05
                         // Player posts the small blind of $50, and is all in. - posts the SB of 20, but only has 12 - allin
                         string player = sLine.Substring(0, sLine.IndexOf(" posts the small blind "));
-                        string damountString = CommonFunctions.GetBetween(sLine, " blind of", "", true).Replace("$", "");
+                        string damountString = CommonFunctions.GetBetween(sLine, " blind of", "", true).Replace("$", "").Replace(", and is all in", "");
                         if (damountString.EndsWith("."))
                             damountString = damountString.Remove(damountString.Length - 1, 1);
                         decimal damount = decimal.Parse(damountString);
