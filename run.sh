@@ -1,11 +1,11 @@
 #!/bin/sh
-# Starts DalvoZo (001_DalvoZo): builds it when missing or older than its sources, runs it under Mono,
+# Starts DalvoZo: builds it when missing or older than its sources, runs it under Mono,
 # under xvfb-run when there is no display.
 set -e
 cd "$(dirname "$0")"
-exe=001_DalvoZo/bin/Debug/net48/DalvoZo.exe
-if [ ! -f "$exe" ] || [ -n "$(find 001_DalvoZo 002_BelteLinImporter 003_IxreTro stubs \( -name '*.cs' -o -name '*.csproj' \) -newer "$exe" | head -1)" ]; then
-  dotnet build 001_DalvoZo/DalvoZo.csproj -nologo -v q
+exe=DalvoZo/bin/Debug/net48/DalvoZo.exe
+if [ ! -f "$exe" ] || [ -n "$(find DalvoZo BelteLin.Importer IxreTro stubs \( -name '*.cs' -o -name '*.csproj' \) -newer "$exe" | head -1)" ]; then
+  dotnet build DalvoZo/DalvoZo.csproj -nologo -v q
 fi
 export MONO_IOMAP=all
 # No network here: the settings keep the rush-table list download off.
