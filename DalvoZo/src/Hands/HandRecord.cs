@@ -19,7 +19,7 @@ namespace Hands
         public float Amount;
         public float Ratio;
         public float Score;
-        public pN4iYZ9TZHaxQfgbeJT.PokerStats.StatSummary Stats;
+        public PokerStats.StatSummary Stats;
         public bool IsActive;
         public bool IsVisible;
         public bool IsLocked;

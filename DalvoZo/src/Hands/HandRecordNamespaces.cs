@@ -4,7 +4,7 @@ namespace DalvoZo.WorkwithPostflop { }
 namespace DalvoZo.NamespaceAnalyzeHand { }
 namespace DalvoZo.WorkWithPreflop { }
 namespace AI_Player { }
-namespace pN4iYZ9TZHaxQfgbeJT.PokerStats
+namespace PokerStats
 {
     class StatSummary
     {
