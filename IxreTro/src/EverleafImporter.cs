@@ -60,7 +60,7 @@ namespace IxreTro
             theResults.ThePokerGame = PokerGame.TexasHoldem;
             
             bool rebuyRemoved = false;
-            bool noSmallBlind = false;
+            bool blindsPosted = false;
             bool streetDealt = false;
             bool preflopActionDone = true;
             bool flopDealt = false;
@@ -401,9 +401,9 @@ namespace IxreTro
                                 joinGameTest = true;
                             }
 
-                            // When any blind or ante line was parsed (noSmallBlind is set by those
+                            // When any blind or ante line was parsed (blindsPosted is set by those
                             // handlers), the explicit postings are used and none are synthesised.
-                            if (!noSmallBlind)
+                            if (!blindsPosted)
                             {
 
                                 int postSmallBlindSeatNumber = 0;
@@ -862,7 +862,7 @@ namespace IxreTro
                             playerPutInTotal[playerName] = playerPutInTotal[playerName] + amt;
                             Xml.Append("<DetailLine PlayerName=\"" + EscapeXmlAttribute(playerName) + "\" Action=\"PostedSB\" Amount=\"" + amt.ToString() + "\"/>\n");
 
-                            noSmallBlind = true;
+                            blindsPosted = true;
                         }
                         catch
                         {
@@ -932,7 +932,7 @@ namespace IxreTro
                                 Xml.Append("<DetailLine PlayerName=\"" + EscapeXmlAttribute(playerName) + "\" Action=\"PostedBB\" Amount=\"" + amt.ToString() + "\"/>\n");
                                 rebuyRemoved = true;
                             }
-                            noSmallBlind = true;
+                            blindsPosted = true;
                         }
                         catch
                         {
@@ -990,7 +990,7 @@ namespace IxreTro
                             Xml.Append("<DetailLine PlayerName=\"" + EscapeXmlAttribute(playerName) + "\" Action=\"PostedBlind\" Amount=\"" + amt.ToString() + "\"/>\n");
                             Xml.Append("<DetailLine PlayerName=\"" + EscapeXmlAttribute(playerName) + "\" Action=\"PostedDead\" Amount=\"" + theResults.SmallBlindAmount.ToString() + "\"/>\n");
 
-                            noSmallBlind = true;
+                            blindsPosted = true;
                         }
                         catch
                         {
@@ -1012,7 +1012,7 @@ namespace IxreTro
                             // use that value.
                             if (theResults.Ante < amt) theResults.Ante = amt;
 
-                            noSmallBlind = true;
+                            blindsPosted = true;
                         }
                         catch
                         {

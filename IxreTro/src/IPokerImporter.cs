@@ -1740,7 +1740,7 @@ namespace IxreTro
             }
             else
             {
-                bool Stupid = false;
+                bool DottedTime = false;
 
                 String[] DateParts2 = DateParts[0].Split('-');
                 // Dates with slashes are year first. With a month name, swapping the first and
@@ -1765,7 +1765,7 @@ namespace IxreTro
                 if (TimeParts.Length == 1)
                 {
                     TimeParts = DateParts[1].Split('.');
-                    Stupid = true;
+                    DottedTime = true;
 
 
                 }
@@ -1778,7 +1778,7 @@ namespace IxreTro
                 // A numeric middle part means numeric month and day, in an order chosen by the
                 // flag or the dotted time. A non-numeric middle part is a month abbreviation.
                 if (DayCheck > 0)
-                    if ((CommonFunctions.WilliamHillAlternateDateFormat) || (Stupid))
+                    if ((CommonFunctions.WilliamHillAlternateDateFormat) || (DottedTime))
                         return new DateTime(int.Parse(DateParts2[0]), int.Parse(DateParts2[2]), int.Parse(DateParts2[1]), int.Parse(TimeParts[0]), int.Parse(TimeParts[1]), iSec);
                     else
                         return new DateTime(int.Parse(DateParts2[0]), int.Parse(DateParts2[1]), int.Parse(DateParts2[2]), int.Parse(TimeParts[0]), int.Parse(TimeParts[1]), iSec);
