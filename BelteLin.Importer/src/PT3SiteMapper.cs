@@ -156,8 +156,7 @@ namespace BelteLin.Importer {
     /// Reverses getIdFromSite1; any other id, including 1400, gives Unknown.
     /// </summary>
     public static PT3Site getSiteFromId1(int id) {
-      int IdTmp = id;
-      switch (IdTmp) {
+      switch (id) {
         case 100:
           return PT3Site.PokerStars;
         case 200:

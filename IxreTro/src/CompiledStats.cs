@@ -1773,7 +1773,7 @@ namespace IxreTro
                 // Rake is split evenly across everyone dealt in, whatever each put in the pot.
                 // Both operands are cast to decimal so the division keeps its fraction: a rake of
                 // 3.00 with 6 players adds 0.50 here.
-                totalRake += ((decimal)PH.ThePlayedHand.RakeAmount / (decimal)PH.ThePlayedHand.NumberOfPlayers);
+                totalRake += (PH.ThePlayedHand.RakeAmount / PH.ThePlayedHand.NumberOfPlayers);
                 totalBBsWon += PH.NetBBAmountWon;
 
 				if (PH.SeatPosition == SeatPositionType.Early)
@@ -2310,7 +2310,7 @@ namespace IxreTro
 				}
 
                 // The preflop action can be short in v1 hand histories if the player was all-in preflop.
-                if (PH.PreFlopActionStatus == 0 && PH.PreFlopFirstAction == 3 && PH.PreflopAction.Length > 1)
+                if (PH.PreFlopActionStatus == (int)PreFlopActionType.Unopened && PH.PreFlopFirstAction == (int)HandActionType.RAISE && PH.PreflopAction.Length > 1)
 				{
                     // Unopened pot, first action is raise.
                     bool squeezeoccurred = false;
@@ -2338,10 +2338,10 @@ namespace IxreTro
                     }
 				}
 
-				if (PH.PreFlopActionStatus == 3 || PH.PreFlopActionStatus == 4) 
+				if (PH.PreFlopActionStatus == (int)PreFlopActionType.OneRaiser || PH.PreFlopActionStatus == (int)PreFlopActionType.OneRaiserPlusCaller) 
 				{
                     // If you called a preflop raise 
-                    if (PH.PreFlopFirstAction == 2 && PH.PreflopAction.Length > 1)
+                    if (PH.PreFlopFirstAction == (int)HandActionType.CALL && PH.PreflopAction.Length > 1)
 					{
                         // The second preflop letter is taken as the caller's response to the later
                         // raise. Only 'F' counts as a fold; any other letter counts as faced but
@@ -2359,74 +2359,74 @@ namespace IxreTro
 						// First-action code 3 counts as raise, 2 as call and 0 as fold. Other
 						// codes are ignored, so the three counts can sum to less than the hands
 						// seen.
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_ep_raise_ip_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_ep_raise_ip_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_ep_raise_ip_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 2)
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_ep_raise_oop_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_ep_raise_oop_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_ep_raise_oop_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 3 && (PH.SeatPosition == SeatPositionType.Middle || PH.SeatPosition == SeatPositionType.CO || PH.SeatPosition == SeatPositionType.Button))
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_mp_raise_ip_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_mp_raise_ip_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_mp_raise_ip_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 3)
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_mp_raise_oop_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_mp_raise_oop_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_mp_raise_oop_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 4 && PH.SeatPosition == SeatPositionType.Button)
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_co_raise_ip_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_co_raise_ip_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_co_raise_ip_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 4)
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_co_raise_oop_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_co_raise_oop_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_co_raise_oop_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 5)
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_bt_raise_oop_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_bt_raise_oop_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_bt_raise_oop_fold++;
 					}
                     else if (PH.ThePlayedHand.PositionOfFirstRaiserPreflop == 0)
 					{
-						if (PH.PreFlopFirstAction == 3)
+						if (PH.PreFlopFirstAction == (int)HandActionType.RAISE)
 							vs_sb_raise_ip_raise++;
-						else if (PH.PreFlopFirstAction == 2)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.CALL)
 							vs_sb_raise_ip_call++;
-						else if (PH.PreFlopFirstAction == 0)
+						else if (PH.PreFlopFirstAction == (int)HandActionType.FOLD)
 							vs_sb_raise_ip_fold++;
 					}
                 }
@@ -3179,7 +3179,7 @@ namespace IxreTro
 
                     // Small blind limps into an unopened pot. The second preflop letter shows how
                     // the player answered a later raise.
-                    if ((int)PH.SeatPosition == (int)SeatPositionType.SmallBlind && PH.PreFlopActionStatus == (int)PreFlopActionType.Unopened && PH.PreflopAction.StartsWith("C"))
+                    if (PH.SeatPosition == SeatPositionType.SmallBlind && PH.PreFlopActionStatus == (int)PreFlopActionType.Unopened && PH.PreflopAction.StartsWith("C"))
                     {
                         postFlopAction[(int)StatsDisplay.sbfoldedpreflopsaw].Count++;
                         if (PH.PreflopAction.StartsWith("CF"))

@@ -1426,8 +1426,6 @@ namespace IxreTro
         }
         public static string GetStandardizedHandString(string HandLines, string Filename)
         {
-            ParseStandardizedHand pok = new ParseStandardizedHand();
-            // The pok instance is never used here; the site parser alone produces the string.
             return IxreTro.SiteParsers.ParseHand(HandLines, Filename, new List<string>());
 
         }

@@ -102,7 +102,7 @@ namespace IxreTro
         /// </summary>
         static uint HandType(uint handValue)
         {
-            return handValue >> 24;
+            return handValue >> HANDTYPE_SHIFT;
         }
 
         #endregion
@@ -135,8 +135,7 @@ namespace IxreTro
             }
             catch (Exception exc)
             {
-                double[] stub = new double[1];
-                return stub;
+                return new double[1];
             }
         }
 

@@ -575,8 +575,7 @@ namespace IxreTro
         /// </summary>
         private string GetSplitText(string PortionOfContents,string Filename)
         {
-            string SplitText = SiteParsers.GetHandSplitText(PortionOfContents, Filename);
-            return SplitText;
+            return SiteParsers.GetHandSplitText(PortionOfContents, Filename);
         }
 
         //This function splits up very large files
@@ -1308,11 +1307,11 @@ namespace IxreTro
                 // All amounts in the database are in cents and are written as dollars with two
                 // decimals.
                 if (PokerGameType == 0)
-                    sb.Append("Texas Hold'em $" + ((double)smallBlind / 100d).ToString("0.00") + "-" + ((double)bigBlind / 100d).ToString("0.00"));
+                    sb.Append("Texas Hold'em $" + (smallBlind / 100d).ToString("0.00") + "-" + (bigBlind / 100d).ToString("0.00"));
                 else if (PokerGameType == 1 && !isOmahaHiLo)
-                    sb.Append("Omaha Hold'em $" + ((double)smallBlind / 100d).ToString("0.00") + "-" + ((double)bigBlind / 100d).ToString("0.00"));
+                    sb.Append("Omaha Hold'em $" + (smallBlind / 100d).ToString("0.00") + "-" + (bigBlind / 100d).ToString("0.00"));
                 else
-                    sb.Append("Omaha Hold'em HiLo $" + ((double)smallBlind / 100d).ToString("0.00") + "-" + ((double)bigBlind / 100d).ToString("0.00"));
+                    sb.Append("Omaha Hold'em HiLo $" + (smallBlind / 100d).ToString("0.00") + "-" + (bigBlind / 100d).ToString("0.00"));
 
 
                 if (isNo != 0)

@@ -1340,8 +1340,7 @@ namespace IxreTro
         DateTime GetStartDateFromSerial(String dateString)
         {
             // The start time is read exactly as yyyyMMddHHmmss, and any other form throws.
-            DateTime importDate = DateTime.ParseExact(dateString, "yyyyMMddHHmmss", new System.Globalization.DateTimeFormatInfo());
-            return importDate;
+            return DateTime.ParseExact(dateString, "yyyyMMddHHmmss", new System.Globalization.DateTimeFormatInfo());
         }
 
         private void ZeroOutPlayerPutIn()

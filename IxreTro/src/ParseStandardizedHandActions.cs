@@ -51,7 +51,7 @@ namespace IxreTro
                 {
                     if (MaxAmountInOnStreet[s] == 0)
                         MaxAmountInOnStreet[s] = s == 0 ? bb : maxIn;
-                    P.StreetUnopened[s] = s == 0 ? TheHand.PreFlopActionStatus == 0 : aggCount == 0;
+                    P.StreetUnopened[s] = s == 0 ? TheHand.PreFlopActionStatus == (int)Database.PreFlopActionType.Unopened : aggCount == 0;
                     if (s == 0)
                     {
                         // Blinds hold 1 and 2; the others number on in the order they first act.
