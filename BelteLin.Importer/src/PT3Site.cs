@@ -4,7 +4,7 @@ namespace BelteLin.Importer {
   /// </summary>
   public enum PT3Site {
     /// <summary>
-    /// The values match the ids used by getIdFromSite1 and getSiteFromId1.
+    /// The values match the ids used by getIdFromSite and getSiteFromId.
     /// </summary>
     Unknown = -1,
     PokerStars = 100,

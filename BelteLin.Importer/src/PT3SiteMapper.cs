@@ -109,7 +109,7 @@ namespace BelteLin.Importer {
     /// Returns the PT3 enum value as an int, for example Cake gives 1200. Unlisted sites such as
     /// Betfair give 0.
     /// </summary>
-    public static int getIdFromSite1(PT3Site site) {
+    public static int getIdFromSite(PT3Site site) {
       if (site == PT3Site.PokerStars) {
         return 100;
       }
@@ -153,9 +153,9 @@ namespace BelteLin.Importer {
     }
 
     /// <summary>
-    /// Reverses getIdFromSite1; any other id, including 1400, gives Unknown.
+    /// Reverses getIdFromSite; any other id, including 1400, gives Unknown.
     /// </summary>
-    public static PT3Site getSiteFromId1(int id) {
+    public static PT3Site getSiteFromId(int id) {
       switch (id) {
         case 100:
           return PT3Site.PokerStars;
