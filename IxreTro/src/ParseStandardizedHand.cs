@@ -1673,8 +1673,9 @@ namespace IxreTro
             // See if preflop raiser tried to steal
             foreach (PlayerHand P in TheHand.Players.Player)
             {
-                // A steal is a first-in raise from the cutoff, button or small blind. Any earlier
-                // player who did not fold cancels it and ends the scan.
+                // A steal is a first-in raise from the cutoff, button or small blind. Any other
+                // player who did not fold cancels it and ends the scan, except a button listed after a
+                // cutoff stealer.
                 if ((P.SeatPosition == SeatPositionType.CO ||
                     P.SeatPosition == SeatPositionType.Button ||
                     P.SeatPosition == SeatPositionType.SmallBlind) &&
