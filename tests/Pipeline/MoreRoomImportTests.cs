@@ -13,11 +13,11 @@ namespace Tests.Pipeline
     {
         static string Data(string name) { return Path.Combine(TestContext.CurrentContext.TestDirectory, "data", "Rooms", name); }
 
-        static Hands Import(string text)
+        internal static Hands Import(string text, bool autoImport = false)
         {
             string file = Path.Combine(Path.GetTempPath(), "rooms_text.txt");
             File.WriteAllText(file, text);
-            Hands H = new Hands(file, false);
+            Hands H = new Hands(file, autoImport);
             File.Delete(file);
             return H;
         }

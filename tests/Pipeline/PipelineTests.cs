@@ -32,15 +32,6 @@ namespace Tests.Pipeline
         [OneTimeSetUp]
         public void Setup() { Configuration.DisableFTPRushTableListDownload = true; }
 
-        static Hands ImportText(string text, bool autoImport)
-        {
-            string file = Path.Combine(Path.GetTempPath(), "pipeline_edited.txt");
-            File.WriteAllText(file, text);
-            Hands H = new Hands(file, autoImport);
-            File.Delete(file);
-            return H;
-        }
-
         // autoImport takes the old XML parse; 7005 has no winner, 7006 deals the flop twice.
         [Test]
         public void PartyFileImportsHandsPlayersActionsBoardAndWinnings()
@@ -97,7 +88,7 @@ namespace Tests.Pipeline
         {
             string euro = File.ReadAllText(Data("party.txt")).Replace("$", "€");
             foreach (bool autoImport in new[] { true, false })
-                Assert.AreEqual(CurrencyType.Currency_Euro, HandNo(ImportText(euro, autoImport), "7002").Currency);
+                Assert.AreEqual(CurrencyType.Currency_Euro, HandNo(MoreRoomImportTests.Import(euro, autoImport), "7002").Currency);
         }
 
         [Test]
@@ -168,7 +159,7 @@ namespace Tests.Pipeline
         [Test]
         public void IPokerYearFirstSlashDateImports()
         {
-            Hands H = ImportText(File.ReadAllText(Data("ipoker.xml")).Replace("2009-01-05", "2009/01/05"), true);
+            Hands H = MoreRoomImportTests.Import(File.ReadAllText(Data("ipoker.xml")).Replace("2009-01-05", "2009/01/05"), true);
 
             Assert.AreEqual(2, H.HandCount);
             Assert.AreEqual(new DateTime(2009, 1, 5, 9, 1, 0), HandNo(H, "3002").StartDate);
@@ -198,7 +189,7 @@ namespace Tests.Pipeline
             text = text.Substring(0, text.IndexOf("Partouche")).Replace("$0.50/$1", "$500/$1,000").Replace("$ 100 USD", "$ 100,000 USD")
                 .Replace("$ 0.50 USD", "$ 500 USD").Replace("$ 1 USD", "$ 1,000 USD").Replace("$ 2 USD", "$ 2,000 USD")
                 .Replace("$ 3 USD", "$ 3,000 USD").Replace("$ 4 USD", "$ 4,000 USD").Replace("$ 6.50 USD", "$ 6,500 USD");
-            Hand h = HandNo(ImportText(text, true), "9001");
+            Hand h = HandNo(MoreRoomImportTests.Import(text, true), "9001");
 
             Assert.AreEqual(-3000m, h.Players["Bob"].NetAmountWon);
             Assert.AreEqual(3500m, h.Players["Carl"].NetAmountWon);
