@@ -780,14 +780,14 @@ namespace IxreTro
 
         public static int GetOmahaLow(ulong hole, ulong board)
         {
-            uint h = (uint)((hole >> DIAMOND_OFFSET) | (hole >> CLUB_OFFSET) | (hole >> SPADE_OFFSET) | ((hole >> DIAMOND_OFFSET) & 0x107F));
+            uint h = (uint)(((hole >> DIAMOND_OFFSET) | (hole >> CLUB_OFFSET) | (hole >> SPADE_OFFSET) | (hole >> HEART_OFFSET)) & 0x107F);
 
             // The hole must hold at least OMAHA_MINHOLE - 2 distinct ranks in this folded mask, or
             // there is no low and the result is -1.
             if (nBitsTable[h] < OMAHA_MINHOLE - 2)
                 return -1;
 
-            uint b = (uint)((board >> DIAMOND_OFFSET) | (board >> CLUB_OFFSET) | (board >> SPADE_OFFSET) | ((board >> DIAMOND_OFFSET) & 0x107F));
+            uint b = (uint)(((board >> DIAMOND_OFFSET) | (board >> CLUB_OFFSET) | (board >> SPADE_OFFSET) | (board >> HEART_OFFSET)) & 0x107F);
 
             if (nBitsTable[b] < OMAHA_MINBOARD)
                 return -1;

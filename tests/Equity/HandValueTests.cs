@@ -31,6 +31,14 @@ namespace Tests.Equity
         }
 
         [Test]
+        public void OmahaLowNeedsThreeLowBoardRanks()
+        {
+            // Hearts in the hole fold into the 13 rank bits; the board holds only two low ranks.
+            int n = 0;
+            Assert.AreEqual(-1, HandEquity.GetOmahaLow(HandEquity.ExtractInfoFromHand("Ah2hKsQs", ref n), HandEquity.ExtractInfoFromHand("3c4dKd", ref n)));
+        }
+
+        [Test]
         public void HoleCardValueIsTheStartingHandCode()
         {
             Assert.AreEqual("AKo", CommonFunctions.GetHoleCardStringFromInt(new Cards("KdAh").GetHoleCardValueInt()));
