@@ -335,10 +335,8 @@ namespace IxreTro
                                 else
                                 {
                                     Details.TourneyBuyin = decimal.Parse(CommonFunctions.GetBetween(HandHistoryItems[0], "- $", " ", false));
-                                    // The buy-in is capped at 500. The Turbo remap of 2, 4, 9 and
-                                    // 18 gives the values that the fee and payout tables later
-                                    // pick out as 4-Paid games.
-                                    if (Details.TourneyBuyin > 500) Details.TourneyBuyin = 500;
+                                    // The Turbo remap of 2, 4, 9 and 18 gives the values that
+                                    // the fee and payout tables later pick out as 4-Paid games.
                                     if (Hand_Line.Contains(" Turbo "))
                                     {
                                         if (Details.TourneyBuyin == 2) Details.TourneyBuyin = 2.3M;
