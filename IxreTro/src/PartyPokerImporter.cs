@@ -314,9 +314,8 @@ namespace IxreTro
                         BigBlindAndSmallBlind = CommonFunctions.GetBetween(theLine, "Stakes (", ")", true);
                     }
 
-                    // Removing "." turns "10.00/20.00" into "1000/2000". Tournament chip counts
-                    // are therefore stored scaled by 100, consistently with the header path.
-                    BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(".", "").Replace(" ", "");
+                    // "10.00/20.00" gives blinds of 10 and 20, on the scale of the chip counts.
+                    BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(" ", "");
                     // A "-" separates an ante, as in "1000/2000-300", which gives Ante=300,
                     // SB=1000 and BB=2000.
                     if (BigBlindAndSmallBlind.Contains("-"))
@@ -413,11 +412,10 @@ namespace IxreTro
                             else
                                 BigBlindAndSmallBlind = CommonFunctions.GetBetween(theLineNext, "Stakes (", ")", true);
 
-                            // This follows the same scaling as the level branch: "25.00/50.00"
-                            // becomes 2500/5000. An ante written "A" after a comma, as in
-                            // "25.00/50.00, 2.00A", has no "-", so the text after the "/" does not
-                            // parse and the header is marked as an error.
-                            BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(".", "").Replace(" ", "");
+                            // As in the level branch, "25.00/50.00" gives 25/50. An ante written
+                            // "A" after a comma, as in "25.00/50.00, 2.00A", has no "-", so the
+                            // text after the "/" does not parse and the header is marked as an error.
+                            BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(" ", "");
                             if (BigBlindAndSmallBlind.Contains("-"))
                             {
                                 TheHandDetails.Ante = decimal.Parse(BigBlindAndSmallBlind.Substring(BigBlindAndSmallBlind.IndexOf("-") + 1).Replace(" ", ""));
@@ -2020,7 +2018,7 @@ namespace IxreTro
                         BigBlindAndSmallBlind = CommonFunctions.GetBetween(theLine, "Stakes (", ")", true);
                     }
 
-                    BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(".", "").Replace(" ", "");
+                    BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(" ", "");
                     if (BigBlindAndSmallBlind.Contains("-"))
                     {
                         TheHandDetails.Ante = decimal.Parse(BigBlindAndSmallBlind.Substring(BigBlindAndSmallBlind.IndexOf("-") + 1).Replace(" ", ""));
@@ -2100,7 +2098,7 @@ namespace IxreTro
                             else
                                 BigBlindAndSmallBlind = CommonFunctions.GetBetween(theLineNext, "Stakes (", ")", true);
 
-                            BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(".", "").Replace(" ", "");
+                            BigBlindAndSmallBlind = BigBlindAndSmallBlind.Replace(" ", "");
                             if (BigBlindAndSmallBlind.Contains("-"))
                             {
                                 TheHandDetails.Ante = decimal.Parse(BigBlindAndSmallBlind.Substring(BigBlindAndSmallBlind.IndexOf("-") + 1).Replace(" ", ""));

@@ -91,6 +91,22 @@ namespace Tests.Pipeline
                 Assert.AreEqual(CurrencyType.Currency_Euro, HandNo(MoreRoomImportTests.Import(euro, autoImport), "7002").Currency);
         }
 
+        // A tourney's blinds written with two decimals keep their size beside the chip stacks, through both parses.
+        [Test]
+        public void PartyTourneyBlindsWithDecimalsKeepTheirSize()
+        {
+            string hand = "***** Hand History for Game 8001 *****\nNL Texas Hold'em $10 USD Buy-in Trny:51391419 Level:1  Blinds(10.00/20.00) - Monday, January 05, 09:00:00 EST 2009\n"
+                + "Table $10 Gtd Hold'em (51391419) Table #1 (Real Money)\nSeat 1 is the button\nTotal number of players : 3/3\n"
+                + "Seat 1: Alice ( 1500 )\nSeat 2: Bob ( 1500 )\nSeat 3: Carl ( 1500 )\n** Dealing down cards **\nDealt to Alice [  Ah Kh ]\n"
+                + "Alice folds\nBob folds\nCarl does not show cards.\nCarl wins 30 chips\n\n";
+            foreach (bool autoImport in new[] { true, false })
+            {
+                Hand h = HandNo(MoreRoomImportTests.Import(hand, autoImport), "8001");
+                Assert.AreEqual(new[] { 10m, 20m }, new[] { h.SmallBlindAmount, h.BigBlindAmount });
+                Assert.AreEqual(10m, h.Players["Carl"].NetAmountWon);
+            }
+        }
+
         [Test]
         public void CakeFileImportsHands()
         {
@@ -106,6 +122,16 @@ namespace Tests.Pipeline
             Assert.IsTrue(h.Players["Carl"].SawShowdown);
             Assert.AreEqual(3.5m, h.Players["Carl"].NetAmountWon);
             Assert.AreEqual("Carl", HandNo(H, "500001").StealerName);
+        }
+
+        // A tourney buy-in above 500 is kept, and its heads-up fee comes from its own band.
+        [Test]
+        public void CakeTourneyBuyinAbove500IsKept()
+        {
+            Hand h = MoreRoomImportTests.Import("Hand#500101 - $600 NL Hold'em T12345 -- Table 1 -- 10/20 NLHE -- 2009/01/05 - 09:00:00\n"
+                + "Seat 1: Alice (1500 in chips) DEALER\nSeat 2: Bob (1500 in chips)\nAlice: posts small blind 10\nBob: posts big blind 20\n"
+                + "Dealt to Alice [Ah Kh]\nAlice: folds\nBob: wins 20\n\n", true)[0];
+            Assert.AreEqual(new[] { 600m, 24m }, new[] { h.TourneyBuyin, h.TourneyEntryFee });
         }
 
         [Test]
